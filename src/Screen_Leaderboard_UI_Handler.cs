@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using Google.ProtocolBuffers;
 using DG.Tweening;
 
 /// <summary>

@@ -3,9 +3,10 @@ using UnityEngine;
 public enum ShowEnum
 {
 	/// <summary>
-	/// No None member: MainUI is 0, so an unset field reads MainUI.
+	/// MainUI is 0, so an unset field reads MainUI; None follows Game, so no value moves.
 	/// </summary>
 	MainUI,
 	Game,
+	None,
 
 }

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using DG.Tweening;
-using Google.ProtocolBuffers.Descriptors;
-using System.Reflection.Emit;
 
 /// <summary>
 /// HUD observer: turns game data messages into text, bar and animation changes, and hides transient

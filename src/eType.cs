@@ -30,4 +30,5 @@ public enum eType
     ChallengeRetry,
     Purchase,
     PurchaseOnGame,
+    PvP,
 }
