@@ -16,7 +16,7 @@ namespace Host
         public static void Main(string[] args)
         {
             Application.quitting += () => s_Quit = true;
-            // no scene is registered yet: the program starts in the engine's empty scene
+            Start();
             string line;
             while (!s_Quit && (line = Console.ReadLine()) != null)
             {
@@ -24,6 +24,17 @@ namespace Host
                 if (line.Length == 0) continue;
                 Console.WriteLine(Execute(line));
             }
+        }
+
+        /// <summary>Registers the scenes and prefabs and loads the first scene, as the engine starts the game.</summary>
+        public static void Start()
+        {
+            s_Quit = false;
+            RoomScene.Register();
+            ChallengeScene.Register();
+            LevelManager.Instance.LoadLevel(Level.Room);
+            UnityEngine.SceneManagement.SceneManager.LoadScene(LevelManager.Instance.GetLevelName(Level.Room));
+            PlayerLoop.RunFrame();
         }
 
         /// <summary>Runs one command line and returns what it did.</summary>
