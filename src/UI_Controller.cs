@@ -60,8 +60,9 @@ public class UI_Controller : MonoBehaviour, IObserver
     }
 
     /// <summary>
-    /// Set while the flat dialog is up. Setting it takes the game out of VR and puts up the
-    /// return-to-VR screen, which brings the game back when it is closed.
+    /// Set while the flat dialog is up. Setting it takes the game out of VR, runs the dialog's
+    /// event there (the flat dialog is confirmed outside VR) and puts up the return-to-VR screen,
+    /// which brings the game back when it is closed.
     /// </summary>
     public bool CheckQuitVR
     {
@@ -73,6 +74,7 @@ public class UI_Controller : MonoBehaviour, IObserver
             {
                 mInVRMode = false;
                 mReturnUI.SetActive(true);
+                MessageboxManager.instance.EventNonVRMessagebox();
             }
         }
     }
