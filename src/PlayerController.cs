@@ -981,6 +981,14 @@ public class PlayerController : MonoBehaviour
             _dir = -_dir;
         }
         mRailDir = _dir.normalized;
+        // The probes see a rail a little before it begins: the player mounts once it is over the rail.
+        Vector3 _flat = new Vector3(mRailDir.x, 0f, mRailDir.z).normalized;
+        Vector3 _onRail = mRailCollider.transform.position + _flat * Vector3.Dot(transform.position - mRailCollider.transform.position, _flat);
+        RaycastHit _hit;
+        if (!Physics.Raycast(new Vector3(_onRail.x, transform.position.y + RAIL_MOUNT_DIS, _onRail.z), Vector3.down, out _hit, 2f * RAIL_MOUNT_DIS) || _hit.collider != mRailCollider)
+        {
+            return;
+        }
         state = PlayerStatesEnum.OnRail;
     }
 
