@@ -176,6 +176,7 @@ namespace Host
             UI_Mode_ItemGroup maps = Add<UI_Mode_ItemGroup>(door.gameObject, "mModeGo");
             for (int i = 0; i < 4; i++) maps.mMaps.Add(Labelled<Button>(maps.gameObject, "Map" + (i + 1)));
             door.mModeGo = maps.gameObject;
+            maps.gameObject.SetActive(false);
 
             Screen_achievement_ui_handler achievement = Add<Screen_achievement_ui_handler>(door.gameObject, "mAchievement");
             achievement.mMode = door;
@@ -210,7 +211,6 @@ namespace Host
                 board.mListGroup[i] = row;
             }
             Fill(board);
-            board.gameObject.SetActive(false);
             door.mBoard = board.gameObject;
 
             Screen_playerlist_ui_handler players = Add<Screen_playerlist_ui_handler>(door.gameObject, "mPlayerList");

@@ -177,6 +177,9 @@ public class ChallengeManager
 					&& _entry.mRollDir == _info.mRollDir
 					&& _entry.mRollIndex == _info.mRollIndex)
 				{
+					// the respond screen's marks on the entry stay with it
+					_info.mHitReplayAction = _entry.mHitReplayAction;
+					_info.mHitTest = _entry.mHitTest;
 					_list[i] = _info;
 					return;
 				}
@@ -228,6 +231,8 @@ public class ChallengeManager
 	{
 		mMyActionList.Clear();
 		mReplayActionList.Clear();
+		// a respond run without a single action must not keep the last respond's match
+		mRespondSame = false;
 	}
 
 	/// <summary>

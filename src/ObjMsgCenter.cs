@@ -59,7 +59,8 @@ public class ObjMsgCenter
         }
         // Iterates by index over the live list, so an observer unregistering itself inside
         // InfoUpdate shifts later entries and one may be skipped.
-        for(int i = 0; i < _observers.Count; i++)
+        // An observer may also UnRegisteAll inside InfoUpdate (a scene change); the rest then get nothing.
+        for(int i = 0; _observers != null && i < _observers.Count; i++)
             _observers[i].InfoUpdate(_data,_msgName);
     }
 }

@@ -36,6 +36,8 @@ public class Screen_door_ui_handler : MonoBehaviour, IObserver
         else
         {
             mHub.SetActive(false);
+            // The board has been shown; the next opening starts on the hub again.
+            UIManager.instance.Reset();
         }
     }
 
