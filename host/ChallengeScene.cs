@@ -1,6 +1,5 @@
 // The challenge scene ("Challenge"), built as the scene file would: ChallengeLevController, its screens and the course.
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
@@ -51,7 +50,7 @@ namespace Host
             GameObject respondUI = BuildRespondUI(uiRoot.transform);
             BuildMessagebox(uiRoot.transform);
             UI_Loading loading = Add<UI_Loading>("LoadingUI", uiRoot.transform);
-            Fill(loading);
+            SceneParts.Fill(loading);
 
             // the start screen puts itself at SpawnPos
             Screen_challenge_start_ui_handler start = BuildStartUI(bord);
@@ -66,7 +65,7 @@ namespace Host
             controller.mCameraPivot = rig;
             controller.mObjLevEndControllerPar = endAnchor;
             controller.mGvrLaserPointer = laser;
-            Fill(controller);
+            SceneParts.Fill(controller);
         }
 
         static Screen_bord_ui_handler BuildBoardUI(Transform parent)
@@ -98,7 +97,7 @@ namespace Host
             bord.mBtnGiveUp = bord.mUiBtnGiveUp.gameObject;
             bord.mUiBtnStart = Btn("mBtnPlay", playing, bord.BtnPlayHandler, "Play");
             bord.mBtnPlay = bord.mUiBtnStart.gameObject;
-            Fill(bord);
+            SceneParts.Fill(bord);
             return bord;
         }
 
@@ -113,7 +112,7 @@ namespace Host
             start.objBtnReplay = start.mBtnWatch.gameObject;
             start.objPreOpResult = Child("objPreOpResult", start.transform);
             start.mBtnNext = Btn("mBtnNext", start.objPreOpResult.transform, start.BtnContinueHandler, "Continue");
-            Fill(start);
+            SceneParts.Fill(start);
             return start;
         }
 
@@ -122,7 +121,7 @@ namespace Host
             Screen_challenge_result_ui_handler result = Add<Screen_challenge_result_ui_handler>("ChallengeResultUI", parent);
             result.mActionList = Slots(result.transform, "Action", "text");
             result.mBtnContinue = Btn("mBtnContinue", result.transform, result.BtnContinueClick, "Continue");
-            Fill(result);
+            SceneParts.Fill(result);
             result.gameObject.SetActive(false);
             return result.gameObject;
         }
@@ -152,7 +151,7 @@ namespace Host
             respond.mRightBoardAnima = Child("mRightBoardAnima", board);
             respond.mBoardAnimaScoreTxt = Add<Text>("mBoardAnimaScoreTxt", respond.mRightBoardAnima.transform);
             respond.mBtnNext = Btn("mBtnNext", board, respond.BtnContinueHandler, "Next");
-            Fill(respond);
+            SceneParts.Fill(respond);
             respond.gameObject.SetActive(false);
             return respond.gameObject;
         }
@@ -160,7 +159,7 @@ namespace Host
         static void BuildMessagebox(Transform parent)
         {
             Screen_Messagebox_ui_handler box = Add<Screen_Messagebox_ui_handler>("UI_Messagebox", parent);
-            Fill(box);
+            SceneParts.Fill(box);
             box.transform.localPosition = new Vector3(0f, -50f, 0f);
         }
 
@@ -198,22 +197,6 @@ namespace Host
                 slots.Add(slot);
             }
             return slots;
-        }
-
-        // the inspector fields not set by hand: a child named after the field, holding the field's component
-        static void Fill(Component component)
-        {
-            foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-            {
-                if (field.DeclaringType.Assembly != typeof(ChallengeLevController).Assembly) continue;
-                if (field.GetValue(component) as Object != null) continue;
-                if (field.FieldType == typeof(GameObject))
-                    field.SetValue(component, Child(field.Name, component.transform));
-                else if (field.FieldType == typeof(Transform))
-                    field.SetValue(component, Child(field.Name, component.transform).transform);
-                else if (typeof(Component).IsAssignableFrom(field.FieldType))
-                    field.SetValue(component, Child(field.Name, component.transform).AddComponent(field.FieldType));
-            }
         }
     }
 }

@@ -2,10 +2,10 @@
 // and (RunScene) what a run on a map needs.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
+using static Host.SceneParts;
 
 namespace Host
 {
@@ -357,31 +357,6 @@ namespace Host
             return go;
         }
 
-        // ---- helpers ----
-        static GameObject Child(GameObject parent, string name)
-        {
-            GameObject go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go;
-        }
-
-        // a chain of children along a path "A/B/C"
-        static GameObject Path(GameObject parent, string path)
-        {
-            foreach (string name in path.Split('/')) parent = Child(parent, name);
-            return parent;
-        }
-
-        static T Add<T>(GameObject parent, string name) where T : Component
-        {
-            return Child(parent, name).AddComponent<T>();
-        }
-
-        static Component Add(GameObject parent, string name, Type type)
-        {
-            return Child(parent, name).AddComponent(type);
-        }
-
         // a control with its label child "Text"
         static T Labelled<T>(GameObject parent, string name) where T : Component
         {
@@ -396,25 +371,6 @@ namespace Host
             T screen = Add<T>(parent, name);
             screen.gameObject.SetActive(false);
             return screen;
-        }
-
-        /// <summary>Fills the unset public GameObject and Component fields of a game component with a child named
-        /// after the field, holding the field's component type (and fills that in turn).</summary>
-        static T Fill<T>(T component) where T : Component
-        {
-            foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-            {
-                if (field.GetValue(component) is UnityEngine.Object set && set) continue;
-                if (field.FieldType == typeof(GameObject))
-                    field.SetValue(component, Child(component.gameObject, field.Name));
-                else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract)
-                {
-                    Component child = Add(component.gameObject, field.Name, field.FieldType);
-                    if (field.FieldType.Assembly == typeof(GameController).Assembly) Fill(child);
-                    field.SetValue(component, child);
-                }
-            }
-            return component;
         }
     }
 }

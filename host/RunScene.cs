@@ -2,9 +2,9 @@
 // and the player prefabs.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
+using static Host.SceneParts;
 
 namespace Host
 {
@@ -333,44 +333,10 @@ namespace Host
             return probe;
         }
 
-        // ---- helpers ----
-        static GameObject Child(GameObject parent, string name)
-        {
-            GameObject go = new GameObject(name);
-            go.transform.SetParent(parent.transform, false);
-            return go;
-        }
-
-        static GameObject Path(GameObject parent, string path)
-        {
-            foreach (string name in path.Split('/')) parent = Child(parent, name);
-            return parent;
-        }
-
-        static T Add<T>(GameObject parent, string name) where T : Component
-        {
-            return Child(parent, name).AddComponent<T>();
-        }
-
         // a button's label
         static void Label(GameObject button, string words)
         {
             Add<Text>(button, "Text").text = words;
-        }
-
-        /// <summary>Fills the unset public GameObject and Component fields of a component with a child named after
-        /// the field, holding the field's component type.</summary>
-        static T Fill<T>(T component) where T : Component
-        {
-            foreach (FieldInfo field in component.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-            {
-                if (field.GetValue(component) is UnityEngine.Object set && set) continue;
-                if (field.FieldType == typeof(GameObject))
-                    field.SetValue(component, Child(component.gameObject, field.Name));
-                else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract)
-                    field.SetValue(component, Child(component.gameObject, field.Name).AddComponent(field.FieldType));
-            }
-            return component;
         }
     }
 }
