@@ -58,6 +58,19 @@ namespace GameServer
         /// <summary>The challenge waits for the other account.</summary>
         public const int ERR_NOT_YOUR_TURN = -1012;
 
+        /// <summary>
+        /// The open challenge of uid in which it is uid's turn: OK, or why there is none.
+        /// </summary>
+        private int FindChallengeOnTurn(long uid, int challengeId, out ServerChallenge challenge)
+        {
+            challenge = FindOpenChallenge(uid, challengeId);
+            if (challenge == null)
+            {
+                return ERR_NO_CHALLENGE;
+            }
+            return challenge.TurnUId == uid ? OK : ERR_NOT_YOUR_TURN;
+        }
+
         private ServerChallenge FindOpenChallenge(long uid, int challengeId)
         {
             return Data.Challenges.Find(c => c.Id == challengeId && !c.Ended && c.Has(uid));
@@ -107,14 +120,11 @@ namespace GameServer
         {
             return Request(() =>
             {
-                ServerChallenge challenge = FindOpenChallenge(uid, challengeId);
-                if (challenge == null)
+                ServerChallenge challenge;
+                int turn = FindChallengeOnTurn(uid, challengeId, out challenge);
+                if (turn != OK)
                 {
-                    return ERR_NO_CHALLENGE;
-                }
-                if (challenge.TurnUId != uid)
-                {
-                    return ERR_NOT_YOUR_TURN;
+                    return turn;
                 }
                 challenge.Log = log ?? string.Empty;
                 challenge.LogPlayerId = playerId;
@@ -148,14 +158,11 @@ namespace GameServer
         {
             return Request(() =>
             {
-                ServerChallenge challenge = FindOpenChallenge(uid, challengeId);
-                if (challenge == null)
+                ServerChallenge challenge;
+                int turn = FindChallengeOnTurn(uid, challengeId, out challenge);
+                if (turn != OK)
                 {
-                    return ERR_NO_CHALLENGE;
-                }
-                if (challenge.TurnUId != uid)
-                {
-                    return ERR_NOT_YOUR_TURN;
+                    return turn;
                 }
                 int letters;
                 if (giveUp)

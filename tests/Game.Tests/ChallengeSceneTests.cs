@@ -10,15 +10,6 @@ public class ChallengeSceneTests
 {
     const string UI = "MainUI/UI_Controller/";
 
-    // a pointer click on the object at PATH, then a frame
-    static void Click(string path)
-    {
-        string said = TestHost.Run("click " + path);
-        Assert.StartsWith("clicked ", said);
-        Assert.DoesNotContain("nothing handles", said);
-        TestHost.Run("frames 1");
-    }
-
     static string Show() { return TestHost.Run("show"); }
 
     static string Scene() { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; }
@@ -28,24 +19,21 @@ public class ChallengeSceneTests
     // signs NAME in on the menu and opens the board of open challenges
     static void SignInToTheBoard(string name)
     {
-        Click(UI + "mMainHub/mBtn_Login");
-        Click(UI + "mLoginUI/mMainLogin/mBtn_Local");
+        TestHost.Click(UI + "mMainHub/mBtn_Login");
+        TestHost.Click(UI + "mLoginUI/mMainLogin/mBtn_Local");
         TestHost.Run("type " + name);
-        Click(UI + "mLoginUI/mUserNameUI/mBtn_Login");
+        TestHost.Click(UI + "mLoginUI/mUserNameUI/mBtn_Login");
         TestHost.Run("frames 1");
-        Click(UI + "UI_Messagebox/mBtn_Ok");
-        Click(UI + "mMainHub/mBtn_Mode");
-        Click(UI + "mModeUI/mHub/mBtn_Copycat");
+        TestHost.Click(UI + "UI_Messagebox/mBtn_Ok");
+        TestHost.Click(UI + "mMainHub/mBtn_Mode");
+        TestHost.Click(UI + "mModeUI/mHub/mBtn_Copycat");
         TestHost.Run("frames 2");
     }
 
     // the program started again on the same PlayerPrefs and server files, and NAME signed in to the board
     static void RestartAs(string name)
     {
-        string prefs = PlayerPrefs.path, server = Server.DataPath;
-        TestHost.Fresh();
-        PlayerPrefs.path = prefs;
-        Server.DataPath = server;
+        TestHost.Restart();
         Host.Program.Start();
         SignInToTheBoard(name);
     }
@@ -54,7 +42,7 @@ public class ChallengeSceneTests
     // (a right spin and action 1, or with other a left spin and action 2), then on to the end zone
     static void TrickRun(bool other = false)
     {
-        Click("objBtnStart");
+        TestHost.Click("objBtnStart");
         TestHost.Run("frames 740");
         TestHost.Run("press Jump");
         TestHost.Run("frames 12");
@@ -71,23 +59,23 @@ public class ChallengeSceneTests
         TestHost.StartGame();
         Server.Instance.SignIn("Bob", out _);
         SignInToTheBoard("Alice");
-        Click(UI + "mModeUI/mBoard/mBtn_PlayeList");
+        TestHost.Click(UI + "mModeUI/mBoard/mBtn_PlayeList");
         TestHost.Run("frames 2");
-        Click(UI + "mModeUI/mPlayerList/Row1/mBtn_Challenge");
-        Click(UI + "UI_Messagebox/mBtn_Yes");
+        TestHost.Click(UI + "mModeUI/mPlayerList/Row1/mBtn_Challenge");
+        TestHost.Click(UI + "UI_Messagebox/mBtn_Yes");
         TrickRun();
-        Click("ChallengeResultUI/mBtnContinue");
+        TestHost.Click("ChallengeResultUI/mBtnContinue");
     }
 
     // Bob takes his turn from the board and watches the replay to its end
     static void BobWatchesTheReplay()
     {
         RestartAs("Bob");
-        Click(UI + "mModeUI/mBoard/Row1/Item_yellow/mBtn_Play");
-        Click(UI + "UI_Messagebox/mBtn_Yes");
+        TestHost.Click(UI + "mModeUI/mBoard/Row1/Item_yellow/mBtn_Play");
+        TestHost.Click(UI + "UI_Messagebox/mBtn_Yes");
         TestHost.Run("frames 1");
-        if (GameObject.Find("objPreOpResult/mBtnNext") != null) Click("objPreOpResult/mBtnNext");
-        Click("objBtnReplay");
+        if (GameObject.Find("objPreOpResult/mBtnNext") != null) TestHost.Click("objPreOpResult/mBtnNext");
+        TestHost.Click("objBtnReplay");
         TestHost.Run("frames 1500");
     }
 
@@ -97,10 +85,10 @@ public class ChallengeSceneTests
         TestHost.StartGame();
         Server.Instance.SignIn("Bob", out _);
         SignInToTheBoard("Alice");
-        Click(UI + "mModeUI/mBoard/mBtn_PlayeList");
+        TestHost.Click(UI + "mModeUI/mBoard/mBtn_PlayeList");
         TestHost.Run("frames 2");
-        Click(UI + "mModeUI/mPlayerList/Row1/mBtn_Challenge");
-        Click(UI + "UI_Messagebox/mBtn_Yes");
+        TestHost.Click(UI + "mModeUI/mPlayerList/Row1/mBtn_Challenge");
+        TestHost.Click(UI + "UI_Messagebox/mBtn_Yes");
         Assert.Equal("Challenge", Scene());
         TrickRun();
 
@@ -110,7 +98,7 @@ public class ChallengeSceneTests
         Assert.Contains("1,0,0*5;0,0,4;", TheChallenge().Log);
         Assert.Equal(TheChallenge().ChallengerUId, TheChallenge().TurnUId);
 
-        Click("ChallengeResultUI/mBtnContinue");
+        TestHost.Click("ChallengeResultUI/mBtnContinue");
         Assert.Equal("Room", Scene());
         shown = Show();
         Assert.Contains(UI + "mModeUI/mBoard/Row1/Item_blue/mTxt_Name: Bob", shown);
@@ -122,12 +110,12 @@ public class ChallengeSceneTests
     {
         AliceChallengesBob();
         BobWatchesTheReplay();
-        Click("mBtnWatchAgain");
+        TestHost.Click("mBtnWatchAgain");
         TestHost.Run("frames 800");
         Assert.Contains("mActionInfoLeft/Action2/Text: 1:Heart Pose", Show());
         TestHost.Run("frames 700");
 
-        Click("mBtnStartMyTurn");
+        TestHost.Click("mBtnStartMyTurn");
         TrickRun(other: true);
         TestHost.Run("frames 200");
         string shown = Show();
@@ -135,10 +123,10 @@ public class ChallengeSceneTests
         Assert.Contains("mActionListResult/mObjFail/Text: Fail", shown);
         Assert.Equal(1, TheChallenge().ChallengerScore);
 
-        Click("ChallengeRespondUI/mActionListResult/mBtnContinue");
+        TestHost.Click("ChallengeRespondUI/mActionListResult/mBtnContinue");
         TestHost.Run("frames 100");
         Assert.Contains("mBoardResult/mtxtBoardRight: B" + System.Environment.NewLine, Show());
-        Click("ChallengeRespondUI/mBoardResult/mBtnNext");
+        TestHost.Click("ChallengeRespondUI/mBoardResult/mBtnNext");
         TestHost.Run("frames 1");
         Assert.Equal("Challenge", Scene());
         Assert.NotNull(GameObject.Find("objBtnStart"));
@@ -149,12 +137,12 @@ public class ChallengeSceneTests
     {
         AliceChallengesBob();
         BobWatchesTheReplay();
-        Click("mBtnStartMyTurn");
+        TestHost.Click("mBtnStartMyTurn");
         TrickRun();
         TestHost.Run("frames 200");
         Assert.Contains("mActionListResult/mObjSuccess/Text: Success", Show());
-        Click("ChallengeRespondUI/mActionListResult/mBtnContinue");
-        Click("ChallengeRespondUI/mBoardResult/mBtnNext");
+        TestHost.Click("ChallengeRespondUI/mActionListResult/mBtnContinue");
+        TestHost.Click("ChallengeRespondUI/mBoardResult/mBtnNext");
         TestHost.Run("frames 1");
 
         TrickRun(other: true);
@@ -169,9 +157,9 @@ public class ChallengeSceneTests
     {
         AliceChallengesBob();
         BobWatchesTheReplay();
-        Click("mBtnGiveUp");
+        TestHost.Click("mBtnGiveUp");
         Assert.Contains("UI_Messagebox/mInfo: Give up this challenge? It will count as a loss.", Show());
-        Click("UI_Messagebox/mBtn_Yes");
+        TestHost.Click("UI_Messagebox/mBtn_Yes");
         TestHost.Run("frames 1");
 
         Assert.Equal("Room", Scene());
@@ -188,15 +176,15 @@ public class ChallengeSceneTests
         TestHost.StartGame();
         Server.Instance.SignIn("Bob", out _);
         SignInToTheBoard("Alice");
-        Click(UI + "mModeUI/mBoard/mBtn_PlayeList");
+        TestHost.Click(UI + "mModeUI/mBoard/mBtn_PlayeList");
         TestHost.Run("frames 2");
-        Click(UI + "mModeUI/mPlayerList/Row1/mBtn_Challenge");
-        Click(UI + "UI_Messagebox/mBtn_Yes");
-        Click("objBtnStart");
+        TestHost.Click(UI + "mModeUI/mPlayerList/Row1/mBtn_Challenge");
+        TestHost.Click(UI + "UI_Messagebox/mBtn_Yes");
+        TestHost.Click("objBtnStart");
         TestHost.Run("frames 1700");
         Assert.Contains("UI_Messagebox/mInfo: You didn't complete any tricks. Try again?", Show());
 
-        Click("UI_Messagebox/mBtn_Yes");
+        TestHost.Click("UI_Messagebox/mBtn_Yes");
         TestHost.Run("frames 1");
         Assert.Equal("Challenge", Scene());
         Assert.NotNull(GameObject.Find("objBtnStart"));
@@ -210,12 +198,12 @@ public class ChallengeSceneTests
         long bob = TheChallenge().ChallengerUId;
         for (int i = 0; i < 4; i++) Server.Instance.RespondResult(bob, TheChallenge().Id, false);
         BobWatchesTheReplay();
-        Click("mBtnStartMyTurn");
+        TestHost.Click("mBtnStartMyTurn");
         TrickRun(other: true);
-        Click("ChallengeRespondUI/mActionListResult/mBtnContinue");
+        TestHost.Click("ChallengeRespondUI/mActionListResult/mBtnContinue");
         TestHost.Run("frames 100");
         Assert.Contains("mBoardResult/mtxtBoardRight: BOARD", Show());
-        Click("ChallengeRespondUI/mBoardResult/mBtnNext");
+        TestHost.Click("ChallengeRespondUI/mBoardResult/mBtnNext");
         TestHost.Run("frames 1");
 
         Assert.Equal("Room", Scene());
@@ -231,25 +219,25 @@ public class ChallengeSceneTests
     {
         AliceChallengesBob();
         BobWatchesTheReplay();
-        Click("mBtnStartMyTurn");
+        TestHost.Click("mBtnStartMyTurn");
         TrickRun();
-        Click("ChallengeRespondUI/mActionListResult/mBtnContinue");
-        Click("ChallengeRespondUI/mBoardResult/mBtnNext");
+        TestHost.Click("ChallengeRespondUI/mActionListResult/mBtnContinue");
+        TestHost.Click("ChallengeRespondUI/mBoardResult/mBtnNext");
         TrickRun();
-        Click("ChallengeResultUI/mBtnContinue");
+        TestHost.Click("ChallengeResultUI/mBtnContinue");
 
         // Alice, in the same program, copies Bob's run without a single trick
-        Click(UI + "mModeUI/mBoard/mBtn_Back");
-        Click(UI + "mModeUI/mBtn_Home");
+        TestHost.Click(UI + "mModeUI/mBoard/mBtn_Back");
+        TestHost.Click(UI + "mModeUI/mBtn_Home");
         SignInToTheBoard("Alice");
-        Click(UI + "mModeUI/mBoard/Row1/Item_yellow/mBtn_Play");
-        Click(UI + "UI_Messagebox/mBtn_Yes");
+        TestHost.Click(UI + "mModeUI/mBoard/Row1/Item_yellow/mBtn_Play");
+        TestHost.Click(UI + "UI_Messagebox/mBtn_Yes");
         TestHost.Run("frames 1");
-        Click("objPreOpResult/mBtnNext");
-        Click("objBtnReplay");
+        TestHost.Click("objPreOpResult/mBtnNext");
+        TestHost.Click("objBtnReplay");
         TestHost.Run("frames 1500");
-        Click("mBtnStartMyTurn");
-        Click("objBtnStart");
+        TestHost.Click("mBtnStartMyTurn");
+        TestHost.Click("objBtnStart");
         TestHost.Run("frames 1900");
         Assert.Contains("mActionListResult/mObjFail/Text: Fail", Show());
         Assert.Equal(1, TheChallenge().StarterScore);

@@ -10,14 +10,8 @@ public class MenuTests
 {
     const string UI = "MainUI/UI_Controller/";
 
-    // a pointer click on the menu object at PATH (under UI_Controller), then a frame, so a screen it opens starts
-    static void Click(string path)
-    {
-        string said = TestHost.Run("click " + UI + path);
-        Assert.StartsWith("clicked ", said);
-        Assert.DoesNotContain("nothing handles", said);
-        TestHost.Run("frames 1");
-    }
+    // a pointer click on the menu object at PATH (under UI_Controller), then a frame
+    static void Click(string path) { TestHost.Click(UI + path); }
 
     static string Show() { return TestHost.Run("show"); }
 
@@ -43,10 +37,7 @@ public class MenuTests
     // the program started again on the same PlayerPrefs and server files
     static void Restart()
     {
-        string prefs = PlayerPrefs.path, server = Server.DataPath;
-        TestHost.Fresh();
-        PlayerPrefs.path = prefs;
-        Server.DataPath = server;
+        TestHost.Restart();
         Host.Program.Start();
     }
 

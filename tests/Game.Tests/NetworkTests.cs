@@ -42,9 +42,7 @@ public class NetworkTests
         Assert.NotEqual(string.Empty, uid);
 
         // the next start signs in with the kept name (the door screen passes no name)
-        string prefs = PlayerPrefs.path;
-        NewDevice();
-        PlayerPrefs.path = prefs;
+        TestHost.Restart();
         Assert.Equal(GameServer.Server.OK.ToString(), SignIn(""));
         Assert.Equal(uid, AccountService.Instance.UId);
         Assert.Equal("ann", AccountService.Instance.Name);

@@ -3,14 +3,6 @@ using Xunit;
 
 public class PlayerDataTests
 {
-    // a new program start on the same PlayerPrefs file
-    static void Restart()
-    {
-        string prefs = PlayerPrefs.path;
-        TestHost.Fresh();
-        PlayerPrefs.path = prefs;
-    }
-
     [Fact]
     public void NewPlayerStartsWithTheFreeChoices()
     {
@@ -110,7 +102,7 @@ public class PlayerDataTests
         GameSetting.instance.CameraSwitchSpeed = (int)CameraSwitchSpeed.Fast;
         GameSetting.instance.SaveSettingInfo();
 
-        Restart();
+        TestHost.Restart();
         var info = CacheData.Instance.PlayerInfo;
         Assert.Equal(120 + ClientTableDataManager.Instance.GetAchievement((int)AchievementEnum.eSupperJumper).mBonus, info.mCoinValue);
         Assert.Contains(2, info.mUnlockCharList);

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// Starts every test from a new game: no objects, the game's singletons dropped, PlayerPrefs and the
@@ -26,6 +27,15 @@ public static class TestHost
         GameServer.Server.DataPath = Path.Combine(Folder, "server.json");
     }
 
+    /// <summary>A new program start on the same PlayerPrefs and server files (no scene loaded yet).</summary>
+    public static void Restart()
+    {
+        string prefs = PlayerPrefs.path, server = GameServer.Server.DataPath;
+        Fresh();
+        PlayerPrefs.path = prefs;
+        GameServer.Server.DataPath = server;
+    }
+
     /// <summary>A new game, started as the host starts it: the first scene loaded.</summary>
     public static void StartGame()
     {
@@ -37,6 +47,16 @@ public static class TestHost
     public static string Run(string line)
     {
         return Host.Program.Execute(line);
+    }
+
+    /// <summary>A pointer click on the object at PATH that something handles, then a frame, so a screen it
+    /// opens starts.</summary>
+    public static void Click(string path)
+    {
+        string said = Run("click " + path);
+        Assert.StartsWith("clicked ", said);
+        Assert.DoesNotContain("nothing handles", said);
+        Run("frames 1");
     }
 
     // a static field holding an instance of its own class is a singleton: drop it
