@@ -49,6 +49,18 @@ public class BoardInfoManager : BaseDataManager {
 		msgCenter.Notify(MEG_UPDATE_BOARD_LIST, _list);
 	}
 
+	/// <summary>
+	/// A new row of a challenge in the kept list takes the place of the old one.
+	/// </summary>
+	public void UpdateBoardItem(ObjBoardItemInfo _info)
+	{
+		int _index = mBoardList == null ? -1 : mBoardList.FindIndex(item => item.mId == _info.mId);
+		if (_index >= 0)
+		{
+			mBoardList[_index] = _info;
+		}
+	}
+
 	public void ShowBoardInfo()
 	{
 		msgCenter.Notify(MEG_SHOW_BOARD_LIST, null);

@@ -12,7 +12,8 @@ public static partial class GameNetwork
 
     /// <summary>
     /// The open challenges of the signed-in account, handed to BoardInfoManager; the account's
-    /// wins and losses come with them.
+    /// wins and losses come with them. A challenge that the opponent ended since the last request
+    /// shows in the board result box, in place of the board.
     /// </summary>
     public static void RequestBoardList()
     {
@@ -21,7 +22,8 @@ public static partial class GameNetwork
         {
             List<ServerChallenge> _challenges;
             ServerAccount _account;
-            int _code = Server.Instance.GetChallenges(_uid, out _challenges, out _account);
+            ServerChallenge _ended;
+            int _code = Server.Instance.GetChallenges(_uid, out _challenges, out _account, out _ended);
             if (_code < -1000)
             {
                 Debug.LogError("RequestBoardList failed " + _code);
@@ -40,6 +42,16 @@ public static partial class GameNetwork
                 _list.Add(ToBoardItem(_challenges[i], _uid));
             }
             BoardInfoManager.instance.UpdateBoardList(_list);
+
+            if (_ended != null)
+            {
+                MessageboxInfo _info = new MessageboxInfo();
+                _info.mType = _ended.WinnerUId == _uid ? eType.Win : eType.Lose;
+                _info.mInfo = StringFormatter.Format(TextManager.GetInstance().GetText(_info.mType == eType.Win ? 114 : 115),
+                    _ended.StarterUId == _uid ? _ended.ChallengerName : _ended.StarterName);
+                BoardInfoManager.instance.HideBoardInfo();
+                MessageboxManager.instance.ShowBoardResultMessagebox(_info);
+            }
         });
     }
 
@@ -83,7 +95,8 @@ public static partial class GameNetwork
     }
 
     /// <summary>
-    /// Sends the recorded run as the next turn of the challenge; the turn passes to the opponent.
+    /// Sends the recorded run as the next turn of the challenge; the turn passes to the opponent,
+    /// and the challenge is no longer in progress.
     /// </summary>
     public static void RequestContinueChallenge(int _challengeId, string _log, int _playerId, int _skinId)
     {
@@ -95,12 +108,15 @@ public static partial class GameNetwork
             {
                 Debug.LogError("RequestContinueChallenge failed " + _code);
                 ShowNetworkError(eType.Internet_Board);
+                return;
             }
+            CacheData.Instance.SetChallengeInProgress(0);
         });
     }
 
     /// <summary>
-    /// A missed copy (a letter for the player) or a give-up (the challenge lost).
+    /// A missed copy (a letter for the player) or a give-up (the challenge lost); the board row of
+    /// the challenge then holds the new letters.
     /// </summary>
     public static void RequestRespondResult(int _challengeId, bool _giveUp)
     {
@@ -112,13 +128,20 @@ public static partial class GameNetwork
             {
                 Debug.LogError("RequestRespondResult failed " + _code);
                 ShowNetworkError(eType.Internet_Board);
+                return;
+            }
+            ServerChallenge _challenge;
+            if (Server.Instance.GetChallenge(_uid, _challengeId, out _challenge) >= -1000)
+            {
+                BoardInfoManager.instance.UpdateBoardItem(ToBoardItem(_challenge, _uid));
             }
         });
     }
 
     /// <summary>
     /// Fetches the opponent's last run of the challenge with both scores, then loads the challenge
-    /// scene to replay it.
+    /// scene to replay it; a challenge whose copy this player already played (in progress) loads
+    /// it to set the next trick instead.
     /// </summary>
     public static void RequesGetReplay(int _challengeId)
     {
@@ -149,6 +172,12 @@ public static partial class GameNetwork
             {
                 _manager.MyBoardScore = _challenge.ChallengerScore;
                 _manager.OpBoardScore = _challenge.StarterScore;
+            }
+
+            if (CacheData.Instance.PlayerInfo.mChallengeInProgress == _challengeId)
+            {
+                _manager.PlayType = ChallengePlayType.eChallenge;
+                GameDataManager.instance.GameMode = GameModeEnum.Challenge;
             }
 
             LevelManager.Instance.LoadLevel(Level.Challenge);

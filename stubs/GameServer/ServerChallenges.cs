@@ -31,6 +31,9 @@ namespace GameServer
         public int LastLetterCounter { get; set; }
         public bool Ended { get; set; }
         public long WinnerUId { get; set; }
+        /// <summary>Whether each side has been told of the end: the side that ended it saw it.</summary>
+        public bool StarterTold { get; set; }
+        public bool ChallengerTold { get; set; }
 
         public bool Has(long uid)
         {
@@ -57,6 +60,8 @@ namespace GameServer
         public const int ERR_NO_CHALLENGE = -1011;
         /// <summary>The challenge waits for the other account.</summary>
         public const int ERR_NOT_YOUR_TURN = -1012;
+        /// <summary>The account already gave the result of this turn.</summary>
+        public const int ERR_RESPONDED = -1013;
 
         /// <summary>
         /// The open challenge of uid in which it is uid's turn: OK, or why there is none.
@@ -152,7 +157,7 @@ namespace GameServer
 
         /// <summary>
         /// uid, whose turn it is, failed to copy the last run: a letter for uid, and at five letters
-        /// the challenge ends as uid's loss. A give-up ends it as uid's loss at once.
+        /// the challenge ends as uid's loss. A give-up ends it as uid's loss at once. One result a turn.
         /// </summary>
         public int RespondResult(long uid, int challengeId, bool giveUp)
         {
@@ -163,6 +168,10 @@ namespace GameServer
                 if (turn != OK)
                 {
                     return turn;
+                }
+                if (challenge.LastLetterUId == uid && challenge.LastLetterCounter == challenge.Counter)
+                {
+                    return ERR_RESPONDED;
                 }
                 int letters;
                 if (giveUp)
@@ -185,6 +194,7 @@ namespace GameServer
                 if (letters >= BOARD_LETTERS)
                 {
                     EndChallenge(challenge, challenge.OtherUId(uid));
+                    Tell(challenge, uid);
                 }
                 return OK;
             });
@@ -206,14 +216,28 @@ namespace GameServer
             }
         }
 
+        private static void Tell(ServerChallenge challenge, long uid)
+        {
+            if (uid == challenge.StarterUId)
+            {
+                challenge.StarterTold = true;
+            }
+            else
+            {
+                challenge.ChallengerTold = true;
+            }
+        }
+
         /// <summary>
-        /// The open challenges of uid, oldest first (TurnUId tells whose turn each is), and uid's
-        /// account for its wins and losses.
+        /// The open challenges of uid, oldest first (TurnUId tells whose turn each is), uid's
+        /// account for its wins and losses, and the oldest ended challenge that uid has not been
+        /// told of (null for none), told now.
         /// </summary>
-        public int GetChallenges(long uid, out List<ServerChallenge> challenges, out ServerAccount account)
+        public int GetChallenges(long uid, out List<ServerChallenge> challenges, out ServerAccount account, out ServerChallenge ended)
         {
             List<ServerChallenge> list = new List<ServerChallenge>();
             ServerAccount found = null;
+            ServerChallenge untold = null;
             int code = Request(() =>
             {
                 found = FindAccount(uid);
@@ -222,10 +246,16 @@ namespace GameServer
                     return ERR_NO_ACCOUNT;
                 }
                 list.AddRange(Data.Challenges.FindAll(c => !c.Ended && c.Has(uid)));
+                untold = Data.Challenges.Find(c => c.Ended && c.Has(uid) && !(uid == c.StarterUId ? c.StarterTold : c.ChallengerTold));
+                if (untold != null)
+                {
+                    Tell(untold, uid);
+                }
                 return OK;
             });
             challenges = code < -1000 ? null : list;
             account = code < -1000 ? null : found;
+            ended = code < -1000 ? null : untold;
             return code;
         }
     }

@@ -106,7 +106,7 @@ public class ChallengeSceneTests
     }
 
     [Fact]
-    public void TheOpponentWatchesTheReplayAgainAndACopyThatMissesAddsALetter()
+    public void TheOpponentWatchesTheReplayAgainAndACopyThatMissesAddsALetterOnce()
     {
         AliceChallengesBob();
         BobWatchesTheReplay();
@@ -129,7 +129,17 @@ public class ChallengeSceneTests
         TestHost.Click("ChallengeRespondUI/mBoardResult/mBtnNext");
         TestHost.Run("frames 1");
         Assert.Equal("Challenge", Scene());
-        Assert.NotNull(GameObject.Find("objBtnStart"));
+        Assert.Contains("StartUI/mTxtMyScore: B" + System.Environment.NewLine, Show());
+
+        // Bob closes the program before setting his trick and plays the row again: no second copy
+        RestartAs("Bob");
+        TestHost.Click(UI + "mModeUI/mBoard/Row1/Item_yellow/mBtn_Play");
+        TestHost.Click(UI + "UI_Messagebox/mBtn_Yes");
+        TestHost.Run("frames 1");
+        Assert.Null(GameObject.Find("objBtnReplay"));
+        TrickRun();
+        Assert.Equal((1, 2), (TheChallenge().ChallengerScore, TheChallenge().Counter));
+        Assert.Equal(0, CacheData.Instance.PlayerInfo.mChallengeInProgress);
     }
 
     [Fact]
@@ -166,6 +176,7 @@ public class ChallengeSceneTests
         string shown = Show();
         Assert.Contains(UI + "mModeUI/mBoard/mTxt_Lose: 1", shown);
         Assert.DoesNotContain("Item_yellow", shown);
+        Assert.DoesNotContain("UI_Messagebox_board/", shown);
         Assert.True(TheChallenge().Ended);
         Assert.Equal(TheChallenge().StarterUId, TheChallenge().WinnerUId);
     }
@@ -195,8 +206,7 @@ public class ChallengeSceneTests
     public void TheFifthLetterEndsTheChallengeAndTheBoardCountsTheWinAndTheLoss()
     {
         AliceChallengesBob();
-        long bob = TheChallenge().ChallengerUId;
-        for (int i = 0; i < 4; i++) Server.Instance.RespondResult(bob, TheChallenge().Id, false);
+        Server.Instance.Request(() => { TheChallenge().ChallengerScore = 4; return Server.OK; });
         BobWatchesTheReplay();
         TestHost.Click("mBtnStartMyTurn");
         TrickRun(other: true);
@@ -209,7 +219,11 @@ public class ChallengeSceneTests
         Assert.Equal("Room", Scene());
         Assert.Contains(UI + "mModeUI/mBoard/mTxt_Lose: 1", Show());
         RestartAs("Alice");
+        Assert.Contains(UI + "UI_Messagebox_board/mWin/mInfo_Win: You won the challenge against Bob!", Show());
+        TestHost.Click(UI + "UI_Messagebox_board/mWin/mBtn_Ok_Win");
+        TestHost.Run("frames 1");
         string shown = Show();
+        Assert.DoesNotContain("UI_Messagebox_board/", shown);
         Assert.Contains(UI + "mModeUI/mBoard/mTxt_Win: 1", shown);
         Assert.Contains(UI + "mModeUI/mBoard/mTxt_None: ", shown);
     }
