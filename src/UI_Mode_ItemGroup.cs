@@ -24,13 +24,18 @@ public class UI_Mode_ItemGroup : MonoBehaviour
             int mapId = i + 1;
             mMaps[i].onClick.AddListener(() => { OnClickMap(mapId); });
             UI_Event ev = UI_Event.Get(mMaps[i]);
-            ev.onEnter = OnMove;
+            ev.onEnter = (_eventData, _ev) => { OnMove(mapId); };
         }
     }
 
-    void OnMove(PointerEventData eventData, UI_Event ev)
+    /// <summary>
+    /// Pointing at a map shows that map's achievements on the achievement screen.
+    /// </summary>
+    void OnMove(int _mapId)
     {
         SoundController.mSoundEffect.Play(SoundID.UI_MENU_HOVER);
+        AchievementManager.instance.InitAchievement(_mapId);
+        UIManager.instance.UpdateAchievement(_mapId);
     }
 
     /// <summary>

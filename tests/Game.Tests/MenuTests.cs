@@ -229,6 +229,12 @@ public class MenuTests
 
         TestHost.Run("exit " + UI + "mModeUI/mAchievement/Ach2");
         Assert.False(Active("mModeUI/mAchievement/mInfo"));
+
+        TestHost.Run("enter " + UI + "mModeUI/mModeGo/Map2");
+        TestHost.Run("enter " + UI + "mModeUI/mAchievement/Ach2");
+        shown = Show();
+        Assert.Contains("mAchievement/mInfo/mAchTitle: Speed Master II", shown);
+        Assert.Contains("mAchievement/mInfo/mReward: 150", shown);
     }
 
     [Fact]
