@@ -211,19 +211,12 @@ namespace Host
                 ramp.AddComponent<Slop>();
             }
 
-            // a rail along the road's middle from z0 to z1, with the path its mover follows; a cliff rail drops
+            // a rail along the road's middle from z0 to z1, with its mover on the child Pivot; a cliff rail drops
             // its rider to one side at its end
             public void Rail(string tag, float z0, float z1, float y, bool cliffRail, bool dropToLeft)
             {
                 GameObject rail = Box(tag, new Vector3(0f, y + RailHeight * 0.5f, (z0 + z1) * 0.5f), new Vector3(RailWidth, RailHeight, z1 - z0), tag);
-                GameObject path = Child(rail, "Path");
-                SWS.PathManager pathManager = path.AddComponent<SWS.PathManager>();
-                GameObject from = Child(path, "Start"), to = Child(path, "End");
-                from.transform.localPosition = new Vector3(0f, RailHeight * 0.5f, -(z1 - z0) * 0.5f);
-                to.transform.localPosition = new Vector3(0f, RailHeight * 0.5f, (z1 - z0) * 0.5f);
-                pathManager.waypoints = new Transform[] { from.transform, to.transform };
                 SWS.splineMove move = Add<SWS.splineMove>(rail, "Pivot");
-                move.pathContainer = pathManager;
                 if (cliffRail) move.gameObject.AddComponent<CliffRail>().mDropToLeft = dropToLeft;
                 rail.AddComponent<RailView>().mMove = move;
             }

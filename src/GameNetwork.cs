@@ -78,8 +78,6 @@ public static partial class GameNetwork
         _rank.mRankData_HighScore_List = ToRankList(_scoreRows, RankManager.ERankType.eScoreMode, _uid);
         _rank.mCurRankRepData_TimeMode = _timeSelf == null ? null : ToRankData(_timeSelf, RankManager.ERankType.eTimeMode, _uid);
         _rank.mCurRankRepData_HighScore = _scoreSelf == null ? null : ToRankData(_scoreSelf, RankManager.ERankType.eScoreMode, _uid);
-        _rank.mRankData_TimeMode_TopPlayer = ToTopList(_timeRows);
-        _rank.mRankData_HighScore_TopPlayer = ToTopList(_scoreRows);
         _rank.UpdateLeaderboard();
     }
 
@@ -101,27 +99,6 @@ public static partial class GameNetwork
         for (int i = 0; i < _rows.Count; i++)
         {
             _list.Add(ToRankData(_rows[i], _type, _uid));
-        }
-        return _list;
-    }
-
-    /// <summary>
-    /// The rows of ranks 1 to 3 among those answered.
-    /// </summary>
-    private static List<TopRankData> ToTopList(List<ServerRank> _rows)
-    {
-        List<TopRankData> _list = new List<TopRankData>();
-        for (int i = 0; i < _rows.Count; i++)
-        {
-            if (_rows[i].Rank <= TopRankData.TOP_COUNT)
-            {
-                TopRankData _top = new TopRankData();
-                _top.mUid = _rows[i].UId.ToString();
-                _top.mName = _rows[i].Name;
-                _top.mRank = _rows[i].Rank;
-                _top.mLeagueScore = _rows[i].Value;
-                _list.Add(_top);
-            }
         }
         return _list;
     }

@@ -20,7 +20,6 @@ public class TableAchievementlnfo
         public float mValue2;
         //coins paid on completion
         public int mBonus;
-        public string mAnnotation;
     }
 
     public Dictionary<int, AchievementInfo> mDicData = new Dictionary<int, AchievementInfo>();
@@ -40,7 +39,6 @@ public class TableAchievementlnfo
             _info.mValue1 = ClientTableDataManager.ToFloat(_row[DataDefine.Achievement_Achievement_Value1]);
             _info.mValue2 = ClientTableDataManager.ToFloat(_row[DataDefine.Achievement_Achievement_Value2]);
             _info.mBonus = ClientTableDataManager.ToInt(_row[DataDefine.Achievement_Achievement_Bonus]);
-            _info.mAnnotation = _row[DataDefine.Achievement_Achievement_Annotation].Trim();
             mDicData[_info.mAchId] = _info;
         }
     }

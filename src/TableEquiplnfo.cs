@@ -14,7 +14,6 @@ public class TableEquiplnfo
         public int mEquipName;
         //texture under Resources/character/skiMap
         public string mTextureName;
-        public string mIcon;
         public int mUnlockCoin;
         public float mSpeedPlus;
         //the table has no jump column, so this stays 0
@@ -39,7 +38,6 @@ public class TableEquiplnfo
             _info.mEquipType = ClientTableDataManager.ToInt(_row[DataDefine.Player_Equip_Type]);
             _info.mEquipName = ClientTableDataManager.ToInt(_row[DataDefine.Player_Equip_Name]);
             _info.mTextureName = _row[DataDefine.Player_Equip_TextureName].Trim();
-            _info.mIcon = _row[DataDefine.Player_Equip_Icon].Trim();
             _info.mUnlockCoin = ClientTableDataManager.ToInt(_row[DataDefine.Player_Equip_unlockCoin]);
             _info.mSpeedPlus = ClientTableDataManager.ToFloat(_row[DataDefine.Player_Equip_Speed]);
             _info.mRollSpeedPlus = ClientTableDataManager.ToFloat(_row[DataDefine.Player_Equip_RollSpeed]);

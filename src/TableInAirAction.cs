@@ -11,9 +11,6 @@ public class TableInAirAction
     {
         public int mActionId;
         public int mScore;
-        public int mName;
-        public float mCrashBuff;
-        public int mDesc;
         public int mAnimaFrame;
     }
 
@@ -28,9 +25,6 @@ public class TableInAirAction
             ObjInAirAction _info = new ObjInAirAction();
             _info.mActionId = ClientTableDataManager.ToInt(_row[DataDefine.Score_InAirAction_actionID]);
             _info.mScore = ClientTableDataManager.ToInt(_row[DataDefine.Score_InAirAction_score]);
-            _info.mName = ClientTableDataManager.ToInt(_row[DataDefine.Score_InAirAction_Name]);
-            _info.mCrashBuff = ClientTableDataManager.ToFloat(_row[DataDefine.Score_InAirAction_crashBuff]);
-            _info.mDesc = ClientTableDataManager.ToInt(_row[DataDefine.Score_InAirAction_desc]);
             _info.mAnimaFrame = ClientTableDataManager.ToInt(_row[DataDefine.Score_InAirAction_animaFrame]);
             mDicData[_info.mActionId] = _info;
         }

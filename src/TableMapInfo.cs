@@ -13,7 +13,6 @@ public class TableMapInfo
         public int mId;
         public int mName;
         public string mIcon;
-        public string mMap;
     }
 
     public Dictionary<int, ObjMapInfo> mDicData = new Dictionary<int, ObjMapInfo>();
@@ -28,7 +27,6 @@ public class TableMapInfo
             _info.mId = ClientTableDataManager.ToInt(_row[DataDefine.Map_HighScore_ID]);
             _info.mName = ClientTableDataManager.ToInt(_row[DataDefine.Map_HighScore_Name]);
             _info.mIcon = _row[DataDefine.Map_HighScore_Icon].Trim();
-            _info.mMap = _row[DataDefine.Map_HighScore_Map].Trim();
             mDicData[_info.mId] = _info;
         }
     }

@@ -20,13 +20,11 @@ public class TablePlayer
         public float mJumpCoolDown;
         //level (map) that unlocks the player
         public int mUnlockLevel;
-        public int mUnlockCoin;
         //coin pick-up distance
         public float mCaptureCoinDis;
         //equip type the player rides: ClientTable.Eequipment.Skates (1) or SkateboardEquipment (2)
         public int mSkiType;
         public string mSkiObjName;
-        public string mIcon;
     }
 
     public Dictionary<int, ObjPlayerConfigInfo> mDicData = new Dictionary<int, ObjPlayerConfigInfo>();
@@ -48,11 +46,9 @@ public class TablePlayer
             _info.mVRollSpeed = ClientTableDataManager.ToFloat(_row[DataDefine.Player_Player_VRollSpeed]);
             _info.mJumpCoolDown = ClientTableDataManager.ToFloat(_row[DataDefine.Player_Player_JumpCoolDwon]);
             _info.mUnlockLevel = ClientTableDataManager.ToInt(_row[DataDefine.Player_Player_unlockLevel]);
-            _info.mUnlockCoin = ClientTableDataManager.ToInt(_row[DataDefine.Player_Player_unlockCoin]);
             _info.mCaptureCoinDis = ClientTableDataManager.ToFloat(_row[DataDefine.Player_Player_CaptureCoinDis]);
             _info.mSkiType = ClientTableDataManager.ToInt(_row[DataDefine.Player_Player_SkiType]);
             _info.mSkiObjName = _row[DataDefine.Player_Player_SkiObjName].Trim();
-            _info.mIcon = _row[DataDefine.Player_Player_Icon].Trim();
             mDicData[_info.mId] = _info;
         }
     }

@@ -20,7 +20,6 @@ public class TablePlayerSkinlnfo
         //unlock price in coins, 0 for free
         public int mPrice;
         public int mSkinDesc;
-        public string mIcon;
     }
 
     public Dictionary<int, Dictionary<int, SkinInfo>> mDicData = new Dictionary<int, Dictionary<int, SkinInfo>>();
@@ -40,7 +39,6 @@ public class TablePlayerSkinlnfo
             _info.mSkinName = ClientTableDataManager.ToInt(_row[DataDefine.Player_Skin_SkinName]);
             _info.mPrice = ClientTableDataManager.ToInt(_row[DataDefine.Player_Skin_unlockCoin]);
             _info.mSkinDesc = ClientTableDataManager.ToInt(_row[DataDefine.Player_Skin_Description]);
-            _info.mIcon = _row[DataDefine.Player_Skin_Icon].Trim();
 
             if (!mDicData.ContainsKey(_info.mPlayerId))
             {

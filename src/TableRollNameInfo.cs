@@ -11,7 +11,6 @@ public class TableRollNameInfo
     {
         public int mDirection;
         public int mName;
-        public int mDesc;
     }
 
     public Dictionary<int, ObjRollNameInfo> mDicData = new Dictionary<int, ObjRollNameInfo>();
@@ -25,7 +24,6 @@ public class TableRollNameInfo
             ObjRollNameInfo _info = new ObjRollNameInfo();
             _info.mDirection = ClientTableDataManager.ToInt(_row[DataDefine.Score_RollName_Direction]);
             _info.mName = ClientTableDataManager.ToInt(_row[DataDefine.Score_RollName_Name]);
-            _info.mDesc = ClientTableDataManager.ToInt(_row[DataDefine.Score_RollName_Desc]);
             mDicData[_info.mDirection] = _info;
         }
     }
