@@ -140,6 +140,13 @@ public class ChallengeSceneTests
         TrickRun();
         Assert.Equal((1, 2), (TheChallenge().ChallengerScore, TheChallenge().Counter));
         Assert.Equal(0, CacheData.Instance.PlayerInfo.mChallengeInProgress);
+
+        // Alice's turn opens on Bob's missed copy: his new letter is held back, then added
+        RestartAs("Alice");
+        TestHost.Click(UI + "mModeUI/mBoard/Row1/Item_yellow/mBtn_Play");
+        TestHost.Click(UI + "UI_Messagebox/mBtn_Yes");
+        TestHost.Run("frames 1");
+        Assert.Contains("StartUI/mTxtOpAddScore: B", Show());
     }
 
     [Fact]

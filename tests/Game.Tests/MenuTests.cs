@@ -64,6 +64,15 @@ public class MenuTests
         Assert.Contains("UI_Messagebox/mInfo: Signed in successfully.", Show());
         Assert.Equal("Alexandrina Lo", CacheData.Instance.GetPlayerName());
         Assert.Equal("Alexandrina Lo", Server.Instance.FindAccount(long.Parse(AccountService.Instance.UId)).Name);
+
+        // the next start signs in to the online board with the kept name, to the same account
+        string uid = AccountService.Instance.UId;
+        Restart();
+        Click("mMainHub/mBtn_Mode");
+        Click("mModeUI/mHub/mBtn_Copycat");
+        TestHost.Run("frames 2");
+        Assert.Contains("mModeUI/mBoard/mTxt_Name: Alexandrina Lo", Show());
+        Assert.Equal(uid, AccountService.Instance.UId);
     }
 
     [Fact]
@@ -302,6 +311,7 @@ public class MenuTests
             FacebookSignIn();
             Click("mReturnUI/mBtn_ReturnVR");
             Click("UI_Messagebox/mBtn_Ok");
+            Server.Instance.SetPlayerData(GameNetwork.CurrentUId(), "", new Dictionary<int, int> { { 1, 1000 } }, new Dictionary<int, int> { { 1, 70 } });
             Click("mMainHub/mBtn_Leaderboard");
             Click("mLeaderboardUI/mBtn_FaceBook");
             Click("mLeaderboardUI/Levels/Level1");
@@ -309,6 +319,9 @@ public class MenuTests
             shown = Show();
             Assert.Contains("mLeaderboardUI/HighScore/Row1/mName: Bob", shown);
             Assert.DoesNotContain("Carol", shown);
+            // the player's own rank among them
+            Assert.Contains("mLocalRank_HighScore: Rank: 2", shown);
+            Assert.Contains("mLocalRank_TimeMode: Rank: 1", shown);
         }
         finally { FacebookUnityPlugin.Friends = friends; }
     }
@@ -324,7 +337,9 @@ public class MenuTests
         TestHost.Run("frames 2");
         Click("mModeUI/mBoard/mBtn_PlayeList");
         TestHost.Run("frames 1");
-        Assert.Contains("mModeUI/mPlayerList/Row1/mTxt_Name: Bob", Show());
+        string shown = Show();
+        Assert.Contains("mModeUI/mPlayerList/Row1/mTxt_Name: Bob", shown);
+        Assert.DoesNotContain("mModeUI/mPlayerList/Row2/", shown);
 
         Click("mModeUI/mPlayerList/Row1/mBtn_Challenge");
         Assert.False(Active("mModeUI/mPlayerList"));

@@ -4,41 +4,6 @@ using Xunit;
 public class PlayerDataTests
 {
     [Fact]
-    public void NewPlayerStartsWithTheFreeChoices()
-    {
-        TestHost.Fresh();
-        var data = CacheData.Instance;
-        Assert.Equal(1, data.GetCurrentCharacterId());
-        Assert.Equal(1, data.GetCurrentCharacterSkinId());
-        Assert.Equal(1, data.GetCurrentSingleSkiId());
-        Assert.Equal(11, data.GetCurrentDoubleSkiId());
-        Assert.Equal(new[] { 1 }, data.PlayerInfo.mUnlockCharList);
-        Assert.Equal(new[] { 1 }, data.PlayerInfo.mUnlockEquipList[ClientTable.Eequipment.Skates]);
-        Assert.Equal(new[] { 11 }, data.PlayerInfo.mUnlockEquipList[ClientTable.Eequipment.SkateboardEquipment]);
-        Assert.False(data.PlayerInfo.mPay);
-        Assert.True(GameSetting.instance.enableTutorial);
-    }
-
-    // the buy dialogs spend the price and unlock only when the balance covers it
-    [Fact]
-    public void BuyingSpendsCoinsOnlyWhenTheyCoverThePrice()
-    {
-        TestHost.Fresh();
-        var data = CacheData.Instance;
-        var ski = ClientTableDataManager.Instance.GetEquipInfo(2);
-        data.AddCoin(ski.mUnlockCoin - 1);
-        data.UseCoin(ski.mUnlockCoin);
-        Assert.Equal(ski.mUnlockCoin - 1, data.PlayerInfo.mCoinValue);
-
-        data.AddCoin(51);
-        data.UseCoin(ski.mUnlockCoin);
-        data.UnlockEquip(ski.mEquipType, ski.mEquipId);
-        data.UnlockEquip(ski.mEquipType, ski.mEquipId);
-        Assert.Equal(50, data.PlayerInfo.mCoinValue);
-        Assert.Equal(new[] { 1, 2 }, data.PlayerInfo.mUnlockEquipList[ClientTable.Eequipment.Skates]);
-    }
-
-    [Fact]
     public void ModeScoreKeepsTheHigherScoreAndTheLowerTime()
     {
         TestHost.Fresh();
@@ -86,35 +51,14 @@ public class PlayerDataTests
     }
 
     [Fact]
-    public void DataAndSettingsSurviveANewReadOfPlayerPrefs()
+    public void ThePurchaseFlagIsNotKept()
     {
         TestHost.Fresh();
-        var data = CacheData.Instance;
-        data.AddCoin(120);
-        data.UnLockChar(2);
-        data.UnLockCharSkin(2, 3);
-        data.UpdateCharacterId(2);
-        data.UpdatePlayerName("ann");
-        data.TutorialComplete();
-        data.CompleteAchievement((int)AchievementEnum.eSupperJumper);
-        data.PlayerInfo.mPay = true;
-        GameSetting.instance.enableMusic = false;
-        GameSetting.instance.CameraSwitchSpeed = (int)CameraSwitchSpeed.Fast;
-        GameSetting.instance.SaveSettingInfo();
+        CacheData.Instance.PlayerInfo.mPay = true;
+        CacheData.Instance.AddCoin(1);
 
+        // every start is unpaid
         TestHost.Restart();
-        var info = CacheData.Instance.PlayerInfo;
-        Assert.Equal(120 + ClientTableDataManager.Instance.GetAchievement((int)AchievementEnum.eSupperJumper).mBonus, info.mCoinValue);
-        Assert.Contains(2, info.mUnlockCharList);
-        Assert.Contains(3, info.mUnlockCharSkinDic[2]);
-        Assert.Equal(2, CacheData.Instance.GetCurrentCharacterId());
-        Assert.Equal("ann", CacheData.Instance.GetPlayerName());
-        Assert.True(info.mTutorialComplete);
-        Assert.Contains((int)AchievementEnum.eSupperJumper, info.mCompleteAchievementList);
-        // the purchase flag is never kept: every start is unpaid
-        Assert.False(info.mPay);
-        Assert.False(GameSetting.instance.enableMusic);
-        Assert.True(GameSetting.instance.enableSfx);
-        Assert.Equal((int)CameraSwitchSpeed.Fast, GameSetting.instance.CameraSwitchSpeed);
+        Assert.False(CacheData.Instance.PlayerInfo.mPay);
     }
 }

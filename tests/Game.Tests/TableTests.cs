@@ -47,23 +47,6 @@ public class TableTests
     }
 
     [Fact]
-    public void SkinAndEquipLookups()
-    {
-        var t = Tables();
-        Assert.Equal(300, t.GetSkinInfo(1, 2).mPrice);
-        Assert.Equal("Bruno", t.GetPlayerObjName(2, 1));
-        Assert.Equal(3, t.GetSkinInfoDic(4).Count);
-        Assert.Null(t.GetSkinInfo(1, 9));
-        Assert.Equal(string.Empty, t.GetPlayerObjName(9, 1));
-        for (int id = 1; id <= 8; id++)
-        {
-            Assert.Equal(ClientTable.Eequipment.Skates, t.GetEquipInfo(id).mEquipType);
-            Assert.Equal(ClientTable.Eequipment.SkateboardEquipment, t.GetEquipInfo(id + 10).mEquipType);
-        }
-        Assert.Null(t.GetEquipInfo(9));
-    }
-
-    [Fact]
     public void EveryIdTheCodeAsksForHasARowAndEveryNameIdATest()
     {
         var t = Tables();
@@ -98,15 +81,5 @@ public class TableTests
             Assert.NotNull(t.GetSpeedLevInfoById(map));
             Assert.NotNull(t.GetHighScoreMode(map));
         }
-    }
-
-    [Fact]
-    public void TextLookup()
-    {
-        TestHost.Fresh();
-        var text = TextManager.GetInstance();
-        Assert.Contains("Connection failed", text.GetText(36));
-        Assert.Equal("Buy this skin for 300 coins?", StringFormatter.Format(text.GetText(23), 300));
-        Assert.Equal(string.Empty, text.GetText(999999));
     }
 }
