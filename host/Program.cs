@@ -15,7 +15,6 @@ namespace Host
 
         public static void Main(string[] args)
         {
-            Application.quitting += () => s_Quit = true;
             Start();
             string line;
             while (!s_Quit && (line = Console.ReadLine()) != null)

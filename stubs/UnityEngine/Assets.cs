@@ -20,11 +20,8 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly string m_Text;
-        readonly byte[] m_Bytes;
-        public TextAsset(string text) { m_Text = text; m_Bytes = System.Text.Encoding.UTF8.GetBytes(text); }
-        internal TextAsset(string text, byte[] bytes) { m_Text = text; m_Bytes = bytes; }
+        internal TextAsset(string text) { m_Text = text; }
         public string text { get { return m_Text; } }
-        public byte[] bytes { get { return m_Bytes; } }
         public override string ToString() { return m_Text; }
     }
 
@@ -32,29 +29,20 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        readonly System.Collections.Generic.Dictionary<string, Color> m_Colors = new System.Collections.Generic.Dictionary<string, Color>();
         public Material(string shaderName) { name = shaderName; }
         public Material(Material source)
         {
             name = source.name;
             mainTexture = source.mainTexture;
-            foreach (var pair in source.m_Colors) m_Colors[pair.Key] = pair.Value;
         }
         public Texture mainTexture { get; set; }
-        public void SetColor(string name, Color value) { m_Colors[name] = value; }
-        public Color GetColor(string name)
-        {
-            Color c;
-            return m_Colors.TryGetValue(name, out c) ? c : Color.white;
-        }
+        public void SetColor(string name, Color value) { }
     }
 
     public class Renderer : Component
     {
         Material m_Material;
         [System.NonSerialized] bool m_OwnMaterial;
-        public bool enabled { get; set; } = true;
-        public Material sharedMaterial { get { return m_Material; } set { m_Material = value; m_OwnMaterial = false; } }
         // as in the engine, the first read gives this renderer its own copy of the material it shares
         public Material material
         {

@@ -23,13 +23,6 @@ namespace UnityEngine
         public bool CompareTag(string tag) { return m_GameObject.CompareTag(tag); }
 
         public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
-        public Component GetComponent(string type) { return m_GameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>() { return m_GameObject.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
     }
 
@@ -67,7 +60,6 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(IEnumerator routine) { PlayerLoop.StopCoroutines(this, c => c.m_Root == routine); }
-        public void StopCoroutine(Coroutine routine) { PlayerLoop.StopCoroutines(this, c => c == routine); }
         public void StopAllCoroutines() { PlayerLoop.StopCoroutines(this, c => true); }
     }
 }

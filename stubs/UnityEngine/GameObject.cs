@@ -39,7 +39,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return this; } }
         public Transform transform { get { return m_Transform; } }
-        public Scene scene { get { return m_Scene; } }
         public int layer { get; set; }
 
         public string tag
@@ -116,40 +115,12 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(c) && !c.m_Destroyed) return c;
             return null;
         }
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in m_Components)
-                if (c.GetType().Name == type && !c.m_Destroyed) return c;
-            return null;
-        }
         public T[] GetComponents<T>()
         {
             List<T> result = new List<T>();
             foreach (Component c in m_Components)
                 if (c is T t && !c.m_Destroyed) result.Add(t);
             return result.ToArray();
-        }
-
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            T[] all = GetComponentsInChildren<T>(includeInactive);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            List<T> result = new List<T>();
-            CollectInChildren(this, includeInactive, result);
-            return result.ToArray();
-        }
-        static void CollectInChildren<T>(GameObject go, bool includeInactive, List<T> result)
-        {
-            if (!includeInactive && !go.activeInHierarchy) return;
-            foreach (Component c in go.m_Components)
-                if (c is T t && !c.m_Destroyed) result.Add(t);
-            foreach (Transform child in go.m_Transform.m_Children)
-                CollectInChildren(child.m_GameObject, includeInactive, result);
         }
 
         // Searches this object and its parents; inactive objects are skipped unless includeInactive.

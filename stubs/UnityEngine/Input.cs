@@ -3,8 +3,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276, Mouse0 = 323 }
-
     public static class Input
     {
         static readonly Dictionary<string, float> s_Axes = new Dictionary<string, float>();
@@ -14,20 +12,12 @@ namespace UnityEngine
         /// <summary>Host: holds the axis at the value until set again.</summary>
         public static void SetAxis(string axisName, float value) { s_Axes[axisName] = value; }
 
-        /// <summary>Host: presses a button (or key, by its KeyCode name) for the next frame: GetButtonDown and
-        /// GetButton are true in that frame, GetButtonUp in the frame after.</summary>
+        /// <summary>Host: presses a button for the next frame: GetButtonDown is true in that frame.</summary>
         public static void PressButton(string buttonName) { s_DownFrame[buttonName] = Time.frameCount + 1; }
 
         public static float GetAxis(string axisName) { float v; return s_Axes.TryGetValue(axisName, out v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 
-        public static bool GetButton(string buttonName) { return DownFrame(buttonName) == Time.frameCount; }
         public static bool GetButtonDown(string buttonName) { return DownFrame(buttonName) == Time.frameCount; }
-        public static bool GetButtonUp(string buttonName) { return DownFrame(buttonName) + 1 == Time.frameCount; }
-
-        public static bool GetKey(KeyCode key) { return GetButton(key.ToString()); }
-        public static bool GetKeyDown(KeyCode key) { return GetButtonDown(key.ToString()); }
-        public static bool GetKeyUp(KeyCode key) { return GetButtonUp(key.ToString()); }
 
         static int DownFrame(string name) { int f; return s_DownFrame.TryGetValue(name, out f) ? f : int.MinValue; }
 

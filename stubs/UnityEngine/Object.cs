@@ -19,8 +19,6 @@ namespace UnityEngine
             set { m_Name = value; }
         }
 
-        public int GetInstanceID() { return m_InstanceID; }
-
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public override bool Equals(object other) { return ReferenceEquals(this, other) || (other == null && m_Destroyed); }
@@ -86,23 +84,9 @@ namespace UnityEngine
         // ---- Instantiate: a deep copy of the GameObject tree with its components' field values;
         // references inside the copied tree point at the copies ----
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return Instantiate(original, parent, false); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
-        {
-            return (T)CloneInto(original, parent, worldPositionStays, null, null);
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            return (T)CloneInto(original, null, true, position, rotation);
-        }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)CloneInto(original, parent, true, position, rotation);
-        }
-        public static Object Instantiate(Object original) { return CloneInto(original, null, true, null, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return CloneInto(original, null, true, position, rotation); }
+        public static Object Instantiate(Object original) { return CloneInto(original); }
 
-        static Object CloneInto(Object original, Transform parent, bool worldPositionStays, Vector3? position, Quaternion? rotation)
+        static Object CloneInto(Object original)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject srcRoot = original as GameObject ?? (original as Component)?.gameObject;
@@ -121,23 +105,8 @@ namespace UnityEngine
                         CopyFields(c, (Component)pair.Value, map);
                 Transform src = srcRoot.transform, dst = copy.transform;
                 dst.m_LocalScale = src.m_LocalScale;
-                if (parent != null)
-                {
-                    if (worldPositionStays && !position.HasValue)
-                    {
-                        dst.SetParent(parent, false);
-                        dst.position = src.position;
-                        dst.rotation = src.rotation;
-                    }
-                    else dst.SetParent(parent, false);
-                }
-                if (position.HasValue) dst.position = position.Value;
-                if (rotation.HasValue) dst.rotation = rotation.Value;
-                if (parent == null && !position.HasValue)
-                {
-                    dst.m_LocalPosition = src.position;
-                    dst.m_LocalRotation = src.rotation;
-                }
+                dst.m_LocalPosition = src.position;
+                dst.m_LocalRotation = src.rotation;
             }
             finally { PlayerLoop.s_Deferred--; }
             PlayerLoop.RefreshActivation(copy);

@@ -7,7 +7,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
     }
 
     public class BoxCollider : Collider
@@ -17,7 +16,7 @@ namespace UnityEngine
     }
 
     [Flags]
-    public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
+    public enum CollisionFlags { None = 0 }
 
     public class CharacterController : Collider
     {
@@ -38,26 +37,10 @@ namespace UnityEngine
         public Vector3 point { get; internal set; }
         public Vector3 normal { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 
     public static class Physics
     {
-        public static bool Raycast(Vector3 origin, Vector3 direction)
-        {
-            RaycastHit hit;
-            return Raycast(origin, direction, out hit, float.PositiveInfinity);
-        }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
-        {
-            RaycastHit hit;
-            return Raycast(origin, direction, out hit, maxDistance);
-        }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
-        {
-            return Raycast(origin, direction, out hitInfo, float.PositiveInfinity);
-        }
-
         // The nearest enabled BoxCollider of an active object along the ray, within maxDistance.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {

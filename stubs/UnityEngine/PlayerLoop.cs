@@ -49,11 +49,6 @@ namespace UnityEngine
             SceneManager.LoadPending();
         }
 
-        public static void RunFrames(int count)
-        {
-            for (int i = 0; i < count; i++) RunFrame();
-        }
-
         /// <summary>For tests: destroys every object (prefab assets too), stops every coroutine, drops a
         /// pending scene load, resets time, input and the PlayerPrefs cache. Registered scene and prefab
         /// builders are kept.</summary>

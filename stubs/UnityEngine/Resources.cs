@@ -45,7 +45,7 @@ namespace UnityEngine
             {
                 string file = FindFile(path);
                 if (file != null)
-                    return new TextAsset(File.ReadAllText(file), File.ReadAllBytes(file)) { name = Path.GetFileNameWithoutExtension(file) };
+                    return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileNameWithoutExtension(file) };
             }
             // art is not part of this build: a blank placeholder stands for every texture and sound
             string assetName = Path.GetFileName(path);
@@ -72,7 +72,6 @@ namespace UnityEngine
     {
         readonly string m_Url;
         public WWW(string url) { m_Url = url; }
-        public string url { get { return m_Url; } }
         public bool isDone { get { return true; } }
         public Texture2D texture { get { return new Texture2D(1, 1) { name = m_Url }; } }
     }

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static float s_Time, s_UnscaledTime, s_FixedTime, s_LevelLoadTime;
+        internal static float s_Time, s_FixedTime;
         internal static bool s_InFixedStep;
         static int s_FrameCount;
 
@@ -15,23 +15,17 @@ namespace UnityEngine
         public static float deltaTime { get { return s_InFixedStep ? fixedDeltaTime : captureDeltaTime * timeScale; } }
         public static float unscaledDeltaTime { get { return captureDeltaTime; } }
         public static float time { get { return s_InFixedStep ? s_FixedTime : s_Time; } }
-        public static float fixedTime { get { return s_FixedTime; } }
-        public static float unscaledTime { get { return s_UnscaledTime; } }
-        // no wall clock: real time advances by the frame step, so runs repeat exactly
-        public static float realtimeSinceStartup { get { return s_UnscaledTime; } }
-        public static float timeSinceLevelLoad { get { return s_Time - s_LevelLoadTime; } }
         public static int frameCount { get { return s_FrameCount; } }
 
         internal static void Advance()
         {
             s_FrameCount++;
-            s_UnscaledTime += captureDeltaTime;
             s_Time += captureDeltaTime * timeScale;
         }
 
         internal static void ResetState()
         {
-            s_Time = s_UnscaledTime = s_FixedTime = s_LevelLoadTime = 0f;
+            s_Time = s_FixedTime = 0f;
             s_FrameCount = 0;
             s_InFixedStep = false;
             timeScale = 1f;

@@ -34,7 +34,6 @@ namespace UnityEngine
         }
 
         public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
@@ -45,13 +44,6 @@ namespace UnityEngine
             return new Vector3(s.x != 0f ? local.x / s.x : 0f, s.y != 0f ? local.y / s.y : 0f, s.z != 0f ? local.z / s.z : 0f);
         }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-
-        public void Translate(Vector3 translation) { position += rotation * translation; }
-        public void Rotate(Vector3 eulers) { localRotation = m_LocalRotation * Quaternion.Euler(eulers); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void LookAt(Transform target) { LookAt(target.position); }
-        public void LookAt(Vector3 worldPosition) { rotation = Quaternion.LookRotation(worldPosition - position, Vector3.up); }
 
         // ---- hierarchy ----
         public Transform parent
@@ -60,14 +52,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
         public Transform root { get { Transform t = this; while (t.m_Parent != null) t = t.m_Parent; return t; } }
-        public int childCount { get { return m_Children.Count; } }
-        public Transform GetChild(int index) { return m_Children[index]; }
-        public void SetAsLastSibling()
-        {
-            if (m_Parent == null) return;
-            m_Parent.m_Children.Remove(this);
-            m_Parent.m_Children.Add(this);
-        }
         public bool IsChildOf(Transform parent)
         {
             for (Transform t = this; t != null; t = t.m_Parent) if (t == parent) return true;
@@ -129,11 +113,6 @@ namespace UnityEngine
         public Vector2 anchorMax { get; set; } = new Vector2(0.5f, 0.5f);
         public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
         public Vector2 pivot { get; set; } = new Vector2(0.5f, 0.5f);
-        public Vector2 anchoredPosition
-        {
-            get { return new Vector2(m_LocalPosition.x, m_LocalPosition.y); }
-            set { m_LocalPosition = new Vector3(value.x, value.y, m_LocalPosition.z); }
-        }
 
         internal void CopyFrom(RectTransform o)
         {

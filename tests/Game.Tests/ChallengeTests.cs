@@ -158,13 +158,13 @@ public class ChallengeTests
 
         ReplaySystem.instance.StartRecord();
         Input.SetAxis(InputController.AXIS_HORIZONTAL, 0.5f);
-        PlayerLoop.RunFrames(3);
+        TestHost.Run("frames 3");
         Input.PressButton(InputController.BUTTON_JUMP);
         PlayerLoop.RunFrame();
         Input.SetAxis(InputController.AXIS_HORIZONTAL, -1f);
         Input.SetAxis(InputController.AXIS_VERTICAL, 0.25f);
         Input.PressButton(InputController.BUTTON_ACTIONS[1]);
-        PlayerLoop.RunFrames(2);
+        TestHost.Run("frames 2");
         ReplaySystem.instance.StopRecord();
         string log = ReplaySystem.instance.ReplayDataString;
 

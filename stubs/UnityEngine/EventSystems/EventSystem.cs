@@ -14,28 +14,20 @@ namespace UnityEngine.EventSystems
     {
         readonly EventSystem m_EventSystem;
         public BaseEventData(EventSystem eventSystem) { m_EventSystem = eventSystem; }
-        public bool used { get; private set; }
-        public void Use() { used = true; }
     }
 
     public struct RaycastResult
     {
-        public GameObject gameObject { get; set; }
-        public float distance;
-        public Vector3 worldPosition;
-        public bool isValid { get { return gameObject != null; } }
     }
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left = 0, Right = 1, Middle = 2 }
+        public enum InputButton { Left = 0 }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
 
         public GameObject pointerEnter { get; set; }
         public GameObject pointerPress { get; set; }
-        public RaycastResult pointerCurrentRaycast { get; set; }
-        public Vector2 position { get; set; }
         public InputButton button { get; set; }
         public int clickCount { get; set; }
     }

@@ -13,14 +13,12 @@ namespace UnityEngine.Events
         internal List<Delegate> m_Listeners = new List<Delegate>();
 
         public void RemoveAllListeners() { m_Listeners.Clear(); }
-        public int GetListenerCount() { return m_Listeners.Count; }
     }
 
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { m_Listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { m_Listeners.Remove(call); }
         public void Invoke()
         {
             foreach (Delegate d in m_Listeners.ToArray()) ((UnityAction)d)();
@@ -31,7 +29,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { m_Listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_Listeners.Remove(call); }
         public void Invoke(T0 arg0)
         {
             foreach (Delegate d in m_Listeners.ToArray()) ((UnityAction<T0>)d)(arg0);

@@ -5,33 +5,23 @@ using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
+    public enum LoadSceneMode { Single = 0 }
 
     public class Scene
     {
         // objects moved out of the scenes by DontDestroyOnLoad
-        internal static readonly Scene s_DontDestroyOnLoad = new Scene("DontDestroyOnLoad", -1);
+        internal static readonly Scene s_DontDestroyOnLoad = new Scene("DontDestroyOnLoad");
 
         readonly string m_Name;
-        readonly int m_BuildIndex;
-        internal Scene(string name, int buildIndex) { m_Name = name; m_BuildIndex = buildIndex; }
+        internal Scene(string name) { m_Name = name; }
 
         public string name { get { return m_Name; } }
-        public int buildIndex { get { return m_BuildIndex; } }
-
-        public GameObject[] GetRootGameObjects()
-        {
-            List<GameObject> roots = new List<GameObject>();
-            foreach (GameObject go in GameObject.s_All)
-                if (go.m_Scene == this && go.m_Transform.m_Parent == null) roots.Add(go);
-            return roots.ToArray();
-        }
     }
 
     public static class SceneManager
     {
         static readonly List<KeyValuePair<string, Action>> s_Builders = new List<KeyValuePair<string, Action>>();
-        internal static Scene s_Active = new Scene("", -1);
+        internal static Scene s_Active = new Scene("");
         static int s_Pending = -1;
 
         /// <summary>Host: registers the builder of a scene; build indexes follow the order of registration.
@@ -57,7 +47,6 @@ namespace UnityEngine.SceneManagement
             }
             LoadScene(index, mode);
         }
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode)
         {
             if (sceneBuildIndex < 0 || sceneBuildIndex >= s_Builders.Count)
@@ -78,9 +67,8 @@ namespace UnityEngine.SceneManagement
             s_Pending = -1;
             foreach (GameObject go in GameObject.s_All.ToArray())
                 if (!go.m_Destroyed && go.m_Scene == s_Active && go.m_Transform.m_Parent == null) PlayerLoop.DestroyNow(go);
-            Scene scene = new Scene(s_Builders[index].Key, index);
+            Scene scene = new Scene(s_Builders[index].Key);
             s_Active = scene;
-            Time.s_LevelLoadTime = Time.s_Time;
             PlayerLoop.s_Deferred++;
             try { s_Builders[index].Value(); }
             finally { PlayerLoop.s_Deferred--; }
@@ -90,7 +78,7 @@ namespace UnityEngine.SceneManagement
 
         internal static void ResetState()
         {
-            s_Active = new Scene("", -1);
+            s_Active = new Scene("");
             s_Pending = -1;
         }
     }

@@ -7,12 +7,6 @@ namespace UnityEngine.UI
     {
         [SerializeField] private bool m_Interactable = true;
 
-        public bool interactable
-        {
-            get { return m_Interactable; }
-            set { m_Interactable = value; }
-        }
-
         protected bool isPointerInside { get; set; }
 
         public virtual bool IsInteractable()

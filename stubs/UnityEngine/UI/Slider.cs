@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.UI.Slider: a value kept between minValue and maxValue.
+// Stand-in for Unity's UnityEngine.UI.Slider: a value kept between its minimum and maximum.
 using System;
 using UnityEngine.Events;
 
@@ -15,19 +15,7 @@ namespace UnityEngine.UI
 
         public SliderEvent onValueChanged = new SliderEvent();
 
-        public float minValue
-        {
-            get { return m_MinValue; }
-            set { m_MinValue = value; Set(m_Value, false); }
-        }
-
-        public float maxValue
-        {
-            get { return m_MaxValue; }
-            set { m_MaxValue = value; Set(m_Value, false); }
-        }
-
-        // Clamped to minValue..maxValue; a change fires onValueChanged.
+        // Clamped to m_MinValue..m_MaxValue; a change fires onValueChanged.
         public float value
         {
             get { return m_Value; }

@@ -48,7 +48,6 @@ namespace UnityEngine.UI
 
     public interface IMeshModifier
     {
-        void ModifyMesh(VertexHelper verts);
     }
 
     public abstract class BaseMeshEffect : UIBehaviour, IMeshModifier
