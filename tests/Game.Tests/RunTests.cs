@@ -135,21 +135,46 @@ public class RunTests
     {
         Assert.True(GameSetting.instance.enableTutorial);
         StartRun("mBtn_HighScore", 1, true);
+        To(266);
+        Hold("Horizontal", 1);
+        To(272);
+        Hold("Horizontal", 0);
         To(300);
         Shows("MainGame/HUD/UI_Tutorial/msg_show_turn: Push the stick left or right to steer");
         To(500);
         Shows("MainGame/HUD/UI_Tutorial/msg_show_ducking: Push the stick down to duck under the bar");
-        To(860);
+        Hold("Vertical", -1);    // under the bar and the handrail
+        To(575);
+        Hold("Vertical", 0);
+        To(687);
         Shows("MainGame/HUD/UI_Tutorial/msg_show_jump_slop: Jump at the lip of the ramp");
+        Press("Jump");
+        To(705);
+        Hold("Horizontal", 1);    // a spin
+        To(710);
+        Hold("Horizontal", 0);
+        To(1000);
+        Press("Jump");    // onto the rail
+        To(1100);
+        Press("Jump");    // off it, with an action
+        To(1104);
+        Press("Action1");
+        To(1267);
+        Press("Jump");    // at the second ramp's lip: a spin and an action
+        To(1282);
+        Hold("Horizontal", 1);
+        To(1287);
+        Hold("Horizontal", 0);
+        Press("Action1");
 
         To(2400);
-        Shows("MainGame/UI_Dialogbox_Main_Game/mInfo: " + TextManager.GetInstance().GetText(41));
+        Shows("MainGame/UI_Dialogbox_Main_Game/mInfo: " + TextManager.GetInstance().GetText(40));
         Assert.Null(GameObject.Find(RESULT));
         Assert.False(GameSetting.instance.enableTutorial);
         Assert.True(CacheData.Instance.PlayerInfo.mTutorialComplete);
         Assert.StartsWith("clicked", TestHost.Run("click MainGame/UI_Dialogbox_Main_Game/mBtn_Ok"));
         TestHost.Run("frames 1");
-        Shows(RESULT + "mScore: 0");
+        Shows(RESULT + "mScore: 50");    // only the last landing scores: the tutorial holds landing scores back until after its in-air steps
     }
 
     [Fact]
