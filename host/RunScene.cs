@@ -15,8 +15,8 @@ namespace Host
         // a rail's box stands this high on the road, so a player riding through it finds the road under its feet,
         // and is this wide, so a player a little off its line still lands on it
         const float RailHeight = 1.2f, RailWidth = 3f;
-        // a ramp rises this much to its lip over RampLength
-        const float RampHeight = 3f, RampLength = 15f;
+        // a ramp rises this much to its lip over RampLength, and runs on RampPast beyond it, so that a jump can be late
+        const float RampHeight = 3f, RampLength = 15f, RampPast = 5f;
 
         /// <summary>Builds the run's objects under mainGame (shown by GameController in a run) and map.</summary>
         public static void Build(GameObject mainGame, GameObject map)
@@ -206,8 +206,8 @@ namespace Host
                 float slope = Mathf.Sqrt(RampLength * RampLength + RampHeight * RampHeight);
                 ramp.transform.localRotation = Quaternion.Euler(-Mathf.Atan2(RampHeight, RampLength) * Mathf.Rad2Deg, 0f, 0f);
                 BoxCollider box = ramp.GetComponent<BoxCollider>();
-                box.center = new Vector3(0f, -0.5f, -slope * 0.5f);
-                box.size = new Vector3(RoadWidth, 1f, slope);
+                box.center = new Vector3(0f, -0.5f, (RampPast - slope) * 0.5f);
+                box.size = new Vector3(RoadWidth, 1f, slope + RampPast);
                 ramp.AddComponent<Slop>();
             }
 

@@ -109,8 +109,8 @@ public class RunTests
         Shows(HUD + "mAnimaComboScore/mTxtCombScore1: +44", HUD + "mTxtEnergyScorePlus: Score X1.2", HUD + "mTxtCoinCounter: 4");
 
         To(1600);
-        Shows(RESULT + "mScore: 1694", RESULT + "mTime: 00:23", RESULT + "mStar: 1", RESULT + "mReward: 63");
-        Assert.Equal(63, CacheData.Instance.PlayerInfo.mCoinValue);
+        Shows(RESULT + "mScore: 1694", RESULT + "mTime: 00:23", RESULT + "mStar: 3", RESULT + "mReward: 154");
+        Assert.Equal(154 + 150, CacheData.Instance.PlayerInfo.mCoinValue);    // and Trick Master II's bonus
         Assert.Equal(1694, CacheData.Instance.PlayerInfo.mBestScoreDic[1]);
 
         Assert.StartsWith("clicked", TestHost.Run("click " + RESULT + "mBtn_Back"));
@@ -120,13 +120,17 @@ public class RunTests
     }
 
     [Fact]
-    public void ATimeAttackRunCountsTheCrashPenaltyAndGivesStarsByTime()
+    public void ATimeAttackRunWithCrashesAndALateJumpGetsNoStars()
     {
         StartRun("mBtn_TimeMode", 2);
         To(380);    // the bar at z 60, not ducked
         Shows(HUD + "mAnimaTimePlus/mTxtTimePlusValue: +3 sec");
+        To(764);
+        Press("Jump");    // past the first ramp's lip, still on the ramp
+        To(770);
+        Shows(HUD + "mAnimaJumpFromSlop/mTxtJumpFromSlop: Too late!");
         To(1700);
-        Shows(RESULT + "mTime: 00:28", RESULT + "mStar: 3");
+        Shows(RESULT + "mTime: 00:28", RESULT + "mStar: 0");
         Assert.Equal(28, CacheData.Instance.PlayerInfo.mBestTimeDic[1]);
     }
 
@@ -182,15 +186,19 @@ public class RunTests
     {
         StartRun("mBtn_HighScore", 1);
         To(2400);
-        Shows(RESULT + "mScore: 0");
+        Shows(RESULT + "mScore: 0", RESULT + "mStar: 0");
         Assert.Null(GameObject.Find("MainGame/UI_Dialogbox_Main_Game"));
         Assert.True(GameSetting.instance.enableTutorial);
     }
 
     [Fact]
-    public void AnAchievementCompletedInTheRunShowsItsDialogForAPaidPlayer()
+    public void ACleanTimeAttackRunGetsThreeStarsAndItsAchievementDialogForAPaidPlayer()
     {
         StartRun("mBtn_TimeMode", 2, true);
+        To(345);
+        Hold("Vertical", -1);    // under the bar and the handrail
+        To(425);
+        Hold("Vertical", 0);
         To(1700);
         Shows("MainGame/UI_Dialogbox/mInfo: Speed Master II +150");
         Assert.Null(GameObject.Find(RESULT));
@@ -292,14 +300,14 @@ public class RunTests
     public void TheEndOfAScoreRunGivesStarsAndCoinsAndKeepsTheBestScore()
     {
         Listener got = ScoreRun();
-        GameDataManager.instance.DropFromRail(40f, 18f);    // 1450, level 3: * 1.5 = 2175
+        GameDataManager.instance.DropFromRail(10f, 18f);    // 370, level 1
         GameDataManager.instance.CaptureCoin();
         GameDataManager.instance.NoteGameEnd();
         ObjGameResultInfo result = got.Last<ObjGameResultInfo>(GameDataManager.MSG_GAME_END_SHOW_RESULT);
-        Assert.Equal(2175, result.mScore);
-        Assert.Equal(1, result.mStar);    // 1500 for one star on map 2, 3500 for two
-        Assert.Equal(30 + 37 + 1, result.mReward);    // 30 to 150 coins over 0 to 7000 points, and the coin
-        Assert.Equal(68, CacheData.Instance.PlayerInfo.mCoinValue);
-        Assert.Equal(2175, CacheData.Instance.PlayerInfo.mBestScoreDic[1]);
+        Assert.Equal(370, result.mScore);
+        Assert.Equal(1, result.mStar);    // 250 for one star on map 2, 700 for two
+        Assert.Equal(30 + 34 + 1, result.mReward);    // 30 to 150 coins over 0 to 1300 points, and the coin
+        Assert.Equal(65, CacheData.Instance.PlayerInfo.mCoinValue);
+        Assert.Equal(370, CacheData.Instance.PlayerInfo.mBestScoreDic[1]);
     }
 }
