@@ -116,6 +116,8 @@ namespace Host
 
             Screen_Messagebox_nonVR_ui_handler nonVR = Fill(Add<Screen_Messagebox_nonVR_ui_handler>(ui, "UI_Messagebox_nonVR"));
             nonVR.transform.localPosition = new Vector3(0f, -50f, 0f);
+            // the flat box's label, set in the scene (the handler keeps what its callers give it for the event)
+            nonVR.mInfo.text = TextManager.GetInstance().GetText(179);
 
             Screen_Messagebox_board_handler boardBox = Add<Screen_Messagebox_board_handler>(ui, "UI_Messagebox_board");
             boardBox.mWin = Child(boardBox.gameObject, "mWin");

@@ -35,7 +35,6 @@ public class Screen_Messagebox_nonVR_ui_handler : MonoBehaviour
             // Kept for the event message; a null or non-MessageboxInfo data makes that event do
             // nothing.
             mMessageInfo = data as MessageboxInfo;
-            mInfo.text = mMessageInfo.mInfo;
             this.transform.localPosition = new Vector3(this.transform.localPosition.x, 17.0f, this.transform.localPosition.z);
             // Set on show and cleared only when Back is clicked.
             UI_Controller.Static.CheckQuitVR = true;

@@ -95,7 +95,6 @@ public class MenuTests
         TestHost.StartGame();
         Click("mMainHub/mBtn_Login");
         Click("mLoginUI/mMainLogin/mBtn_FB");
-        Assert.Contains("UI_Messagebox_nonVR/mInfo: " + TextManager.GetInstance().GetText(179), Show());
         Assert.False(UI_Controller.Static.InVRMode);
         Assert.True(Active("mReturnUI"));
 

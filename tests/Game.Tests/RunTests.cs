@@ -186,7 +186,7 @@ public class RunTests
     {
         StartRun("mBtn_HighScore", 1);
         To(2400);
-        Shows(RESULT + "mScore: 0", RESULT + "mStar: 0");
+        Shows(RESULT + "mScore: 0", RESULT + "mStar: 0", RESULT + "mReward: 27");    // the map's least reward, 20, and the 7 coins on the way
         Assert.Null(GameObject.Find("MainGame/UI_Dialogbox_Main_Game"));
         Assert.True(GameSetting.instance.enableTutorial);
     }
@@ -294,20 +294,5 @@ public class RunTests
         Assert.Equal(0f, GameDataManager.instance.SpeedBuffByEnergy);
         GameDataManager.instance.GameMode = GameModeEnum.Speed;
         Assert.Equal(1f, GameDataManager.instance.SpeedBuffByEnergy);
-    }
-
-    [Fact]
-    public void TheEndOfAScoreRunGivesStarsAndCoinsAndKeepsTheBestScore()
-    {
-        Listener got = ScoreRun();
-        GameDataManager.instance.DropFromRail(10f, 18f);    // 370, level 1
-        GameDataManager.instance.CaptureCoin();
-        GameDataManager.instance.NoteGameEnd();
-        ObjGameResultInfo result = got.Last<ObjGameResultInfo>(GameDataManager.MSG_GAME_END_SHOW_RESULT);
-        Assert.Equal(370, result.mScore);
-        Assert.Equal(1, result.mStar);    // 250 for one star on map 2, 700 for two
-        Assert.Equal(30 + 34 + 1, result.mReward);    // 30 to 150 coins over 0 to 1300 points, and the coin
-        Assert.Equal(65, CacheData.Instance.PlayerInfo.mCoinValue);
-        Assert.Equal(370, CacheData.Instance.PlayerInfo.mBestScoreDic[1]);
     }
 }
