@@ -1,5 +1,5 @@
 // Stand-in for the engine's Animator (nothing is animated), Camera and AudioSource
-// (records what plays; there is no sound).
+// (records whether a clip plays; there is no sound).
 namespace UnityEngine
 {
     public class Animator : Behaviour
@@ -32,8 +32,6 @@ namespace UnityEngine
 
         public void Play() { m_Playing = clip != null; }
         public void Stop() { m_Playing = false; }
-        /// <summary>The clip last given to PlayOneShot.</summary>
-        public AudioClip lastOneShot { get; private set; }
-        public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+        public void PlayOneShot(AudioClip clip) { }
     }
 }
