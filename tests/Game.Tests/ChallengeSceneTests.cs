@@ -53,8 +53,8 @@ public class ChallengeSceneTests
         TestHost.Run("frames 1140");
     }
 
-    // Alice challenges Bob from the opponents list with a trick run and goes back to the board
-    static void AliceChallengesBob()
+    // a new game: Alice signs in and challenges Bob from the opponents list, which loads the challenge scene
+    static void AliceOpensAChallengeToBob()
     {
         TestHost.StartGame();
         Server.Instance.SignIn("Bob", out _);
@@ -63,6 +63,12 @@ public class ChallengeSceneTests
         TestHost.Run("frames 2");
         TestHost.Click(UI + "mModeUI/mPlayerList/Row1/mBtn_Challenge");
         TestHost.Click(UI + "UI_Messagebox/mBtn_Yes");
+    }
+
+    // Alice challenges Bob from the opponents list with a trick run and goes back to the board
+    static void AliceChallengesBob()
+    {
+        AliceOpensAChallengeToBob();
         TrickRun();
         TestHost.Click("ChallengeResultUI/mBtnContinue");
     }
@@ -82,13 +88,7 @@ public class ChallengeSceneTests
     [Fact]
     public void AChallengeFromTheOpponentsListRecordsTheRunListsItsTricksAndIsSent()
     {
-        TestHost.StartGame();
-        Server.Instance.SignIn("Bob", out _);
-        SignInToTheBoard("Alice");
-        TestHost.Click(UI + "mModeUI/mBoard/mBtn_PlayeList");
-        TestHost.Run("frames 2");
-        TestHost.Click(UI + "mModeUI/mPlayerList/Row1/mBtn_Challenge");
-        TestHost.Click(UI + "UI_Messagebox/mBtn_Yes");
+        AliceOpensAChallengeToBob();
         Assert.Equal("Challenge", Scene());
         TrickRun();
 
@@ -191,13 +191,7 @@ public class ChallengeSceneTests
     [Fact]
     public void ARunWithNoTrickAsksToRetryAndSendsNothing()
     {
-        TestHost.StartGame();
-        Server.Instance.SignIn("Bob", out _);
-        SignInToTheBoard("Alice");
-        TestHost.Click(UI + "mModeUI/mBoard/mBtn_PlayeList");
-        TestHost.Run("frames 2");
-        TestHost.Click(UI + "mModeUI/mPlayerList/Row1/mBtn_Challenge");
-        TestHost.Click(UI + "UI_Messagebox/mBtn_Yes");
+        AliceOpensAChallengeToBob();
         TestHost.Click("objBtnStart");
         TestHost.Run("frames 1700");
         Assert.Contains("UI_Messagebox/mInfo: You didn't complete any tricks. Try again?", Show());
