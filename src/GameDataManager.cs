@@ -356,6 +356,7 @@ public class GameDataManager : BaseDataManager
         mCurNonStopTimes2_Achi = 0;
         mCurEnergyKeepTimer_Achi = 0;
         mCurEnergyKeepTimer2_Achi = 0;
+        mAchi = false;
         mCurStayRailTimes_Achi = 0;
         mCurFliperTimes_Achi = 0;
 

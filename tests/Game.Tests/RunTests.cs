@@ -295,4 +295,17 @@ public class RunTests
         GameDataManager.instance.GameMode = GameModeEnum.Speed;
         Assert.Equal(1f, GameDataManager.instance.SpeedBuffByEnergy);
     }
+
+    [Fact]
+    public void OnFireStartsAfreshInTheNextRun()
+    {
+        Listener got = ScoreRun();
+        GameDataManager.instance.MapID = 4;
+        GameDataManager.instance.DropFromRail(40f, 18f);    // 1450, and 290 energy: level 3, On Fire's level
+        Assert.Equal(3, got.Last<ObjEnergyInfo>(GameDataManager.MSG_ENERGY_CHANGE).mLv);
+        GameDataManager.instance.Reset();    // back from the result
+        GameDataManager.instance.MapID = 1;
+        for (int second = 0; second < 6; second++) GameDataManager.instance.GameTimerUpdate();
+        Assert.Empty(AchievementManager.instance.GetAchievementListCompleteFirst(1));    // no energy yet on map 1
+    }
 }
