@@ -284,14 +284,14 @@ public class PlayerCamera : UnityStandardAssets.Cameras.PivotBasedCameraRig {
 
             // While airborne, a road surface within 2.5 units below the pivot pushes the camera up
             // toward mInAirLanding so it does not drop into the ground. With the Fast setting
-            // param is 0, so this lerp does not move.
+            // (param 0) it is placed there directly.
             if (_Inair) {
                 Vector3 forward = this.mPivot.transform.TransformDirection(Vector3.down);
                 RaycastHit hit;
                 if (Physics.Raycast(this.mPivot.transform.position, forward, out hit, 2.5f)) {
                     if (hit.collider.tag == GameObjTag.TAG_ROAD) {
                         Debug.LogError("---camera-------hit ground!!!!!----------------------");
-                        this.mPivot.transform.localPosition = Vector3.Lerp(this.mPivot.transform.localPosition, this.mInAirLanding, Time.deltaTime * param * 5f);
+                        this.mPivot.transform.localPosition = Vector3.Lerp(this.mPivot.transform.localPosition, this.mInAirLanding, param == 0 ? 1f : Time.deltaTime * param * 5f);
                     }
                 }
             }

@@ -34,9 +34,9 @@ public class UI_FPS : MonoBehaviour , IObserver
         timeleft -= Time.deltaTime;
         if (Constants.DEBUG_FPS_ENABLE)
         {
-            // Adds the frame's rate scaled by timeScale, so with timeScale at 0 the shown average
-            // falls toward 0.
-            accum += Time.timeScale / Time.deltaTime;
+            // Adds the frame's rate scaled by timeScale; a frame with no frame time (timeScale at
+            // 0) adds 0, so the shown average falls toward 0.
+            accum += Time.deltaTime > 0 ? Time.timeScale / Time.deltaTime : 0f;
             ++frames;
 
             if (timeleft <= 0.0f)

@@ -70,6 +70,7 @@ public class UI_GameMain : MonoBehaviour, IObserver
     //Jump form slop info:
     public Animator mAnimaJumpFromSlop;
     public Text mTxtJumpFromSlop;
+    private IEnumerator mHideJumpInfo;
 
     //Time plus:
     public Animator mAnimaTimePlus;
@@ -219,14 +220,13 @@ public class UI_GameMain : MonoBehaviour, IObserver
                 if (mObjEnergyEffect)
                 {
                     // The glow turns on once the bar is above 0.9 and restarts its animation from
-                    // frame 0. Because of the else branch, it turns off again on any later frame
-                    // where the bar is still moving.
+                    // frame 0; it stays on until the bar falls to 0.9 or below.
                     if ((1.0 - mImgEnergyBar.fillAmount) < 0.1 && !mObjEnergyEffect.activeInHierarchy)
                     {
                         mObjEnergyEffect.SetActive(true);
                         mObjEnergyEffect.GetComponent<Animator>().Play("Energy_Fulleffect", 0, 0.0f);
                     }
-                    else
+                    else if ((1.0 - mImgEnergyBar.fillAmount) >= 0.1)
                     {
                         mObjEnergyEffect.SetActive(false);
 
@@ -316,8 +316,7 @@ public class UI_GameMain : MonoBehaviour, IObserver
 
     IEnumerator HideJumpInfo()
     {
-        // Every jump message starts its own copy, so the earlier coroutine can hide a newer
-        // message before its 2 seconds are up.
+        // A new jump message stops the copy of the message before, so each one shows its 2 seconds.
         yield return new WaitForSeconds(2.0f);
         mAnimaJumpFromSlop.gameObject.SetActive(false);
     }
@@ -373,6 +372,11 @@ public class UI_GameMain : MonoBehaviour, IObserver
                 // Only sets the flag; Update carries out the switch and updates mEnegryPreLev when
                 // it is done.
                 enegryLevChange = true;
+            }
+            else
+            {
+                // Back at the shown level before a switch ended: the bar follows the energy again.
+                enegryLevChange = false;
             }
 
             //text for mode
@@ -507,7 +511,12 @@ public class UI_GameMain : MonoBehaviour, IObserver
             mAnimaJumpFromSlop.Play("PlayerCamera_scoreplus", 0, 0.0f);
 
             //need to hide it....
-            StartCoroutine(HideJumpInfo());
+            if (mHideJumpInfo != null)
+            {
+                StopCoroutine(mHideJumpInfo);
+            }
+            mHideJumpInfo = HideJumpInfo();
+            StartCoroutine(mHideJumpInfo);
         }
     }
 

@@ -135,6 +135,29 @@ public class RunTests
     }
 
     [Fact]
+    public void WithTheFastCameraSwitchTheViewIsPushedUpOverTheRoadInTheAir()
+    {
+        StartRun("mBtn_HighScore", 2);
+        GameSetting.instance.CameraSwitchSpeed = (int)CameraSwitchSpeed.Fast;
+        To(1295);    // off the cliff with no input, the road within 2.5 below the view
+        Assert.Equal(PlayerStatesEnum.InAir, Player.state);
+        Assert.Equal(3.5f, PlayerCamera.Static.mPivot.transform.localPosition.y, 2);    // the landing height
+    }
+
+    [Fact]
+    public void TheEnergyBarFollowsTheEnergyAgainWhenTheLevelFallsBackDuringItsSwitch()
+    {
+        StartRun("mBtn_HighScore", 2);
+        GameDataManager.instance.DropFromRail(1.5f, 18f);    // 12.8 energy: level 1
+        To(130);    // its bar shown
+        GameDataManager.instance.DropFromRail(15f, 18f);    // 122.8: level 2
+        To(140);    // the bar still filling up to the switch
+        GameDataManager.instance.CrashByDucking();    // 92.8: level 1 again
+        To(220);
+        Assert.Equal(0.9f, Object.FindObjectOfType<UI_GameMain>().mLevImgEnergyBar[1].fillAmount, 1);    // within 0.02 of 0.928
+    }
+
+    [Fact]
     public void TheTutorialOnMap1ShowsItsPromptsAndEndsWithItsDialogForAPaidPlayer()
     {
         Assert.True(GameSetting.instance.enableTutorial);
