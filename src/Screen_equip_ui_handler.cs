@@ -337,13 +337,17 @@ public class Screen_equip_ui_handler : MonoBehaviour
 			float jumpSpeed_selected = mEquipInfo1.mJumpSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.JumpSpeedMax;
 			float rotateSpeed_selected = mEquipInfo1.mRollSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.RollSpeedMax;
 			float directionRange_selected = mEquipInfo1.mDirectionRange/ClientTableDataManager.Instance.m_TableGameProperty.EquipDirectionRangeMax;
+			// The plain bars start at the equipped values; a weaker stat below lowers its own.
+			mNormal_MoveSpeed.value = speed_selected;
+			mNormal_RotateSpeed.value = rotateSpeed_selected;
+			mNormal_Balance.value = directionRange_selected;
 			////速度
 			if(speed_final != speed_selected)
 			{
 				if(speed_final > speed_selected)
 				{
-					// When the viewed board is stronger, only the green bar is set; the plain
-					// slider keeps whatever value it was last given.
+					// When the viewed board is stronger, the green bar shows its value under the
+					// plain bar at the equipped value, so the difference reads as green.
 					mAdd_MoveSpeed.gameObject.SetActive (true);
 					mAdd_MoveSpeed.value = speed_final;
 				}

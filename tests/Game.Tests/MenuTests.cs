@@ -182,6 +182,14 @@ public class MenuTests
         Click("UI_Messagebox/mBtn_Yes");
         Click("mEquipUI/mBtn_Select");
 
+        // a weaker board, then a stronger one: the plain speed bar is back at the equipped 3 of 10
+        Click("mEquipUI/mScrollRect/mLeft");
+        Click("mEquipUI/mScrollRect/0");
+        Click("mEquipUI/mScrollRect/mRight");
+        Click("mEquipUI/mScrollRect/mRight");
+        Click("mEquipUI/mScrollRect/2");
+        Assert.Equal(0.3f, GameObject.Find(UI + "mEquipUI/mMoveSpeed/Slider").GetComponent<UnityEngine.UI.Slider>().value, 3);
+
         Click("mEquipUI/mBtn_Switch_Double");
         Click("mEquipUI/mScrollRect_Robot/mRight");
         Click("mEquipUI/mScrollRect_Robot/1");
