@@ -63,7 +63,7 @@ public class Screen_login_ui_handler : GvrKeyboardDelegateBase
         if (mKeyboardText_Name != null)
         {
             // Title
-            if (string.IsNullOrEmpty(mKeyboardText_Name.text))
+            if (string.IsNullOrEmpty(text))
             {
                 mKeyboardText_Name.gameObject.SetActive(true);
             }
