@@ -167,6 +167,7 @@ public class UI_Equip_ItemGroup : MonoBehaviour, IPageProvider
             {
                 mIndexGroup.Add(index);
             }
+            mEquipGroup.Add(clone.GetComponent<UI_Equip_Item>());
 			return rectTransform;
 		}
         public void UpdatePage(int index)
@@ -223,9 +224,10 @@ public class UI_Equip_ItemGroup : MonoBehaviour, IPageProvider
             {
                 mIndexGroup.Remove(index);
             }
+            mEquipGroup.Remove(page.GetComponent<UI_Equip_Item>());
         }
 		/// <summary>
-		/// Only clears the index list while mEquipGroup holds items.
+		/// Destroys the live pages and clears both lists, so those pages can be provided again.
 		/// </summary>
 		public void RemoveItem()
 		{
