@@ -39,6 +39,7 @@ public class Screen_character_ui_handler: MonoBehaviour
 	private int mCurrent_Id = 1;
 	private int mCurrent_Skinid = 1;
 	private TablePlayerSkinlnfo.SkinInfo mSkin;
+	private IEnumerator mVoice;
 	/// <summary>
 	/// Decides whether list highlights and the Home button act on characters or on skins.
 	/// </summary>
@@ -133,12 +134,10 @@ public class Screen_character_ui_handler: MonoBehaviour
 			Object.DestroyImmediate(mPlayer.gameObject);
 		}
 		
-		// Each call builds a fresh enumerator, so these stops do not cancel an already running
-		// voice coroutine; quick browsing can still play earlier voice lines.
-		StopCoroutine(PlaySound());
-		StopCoroutine(PlaySoundGirl());
-		StopCoroutine(PlaySoundRobot());
-		StopCoroutine(PlaySoundPanda());
+		// The voice line still waiting for the previous model is stopped, so quick browsing plays
+		// only the last character's.
+		if (mVoice != null)
+			StopCoroutine(mVoice);
 		
 		mCurrent_Id = playerId;
 		mCurrent_Skinid = skinId;
@@ -167,7 +166,7 @@ public class Screen_character_ui_handler: MonoBehaviour
             mPlayer.transform.Find("boby/Bruno").GetComponent<SkinnedMeshRenderer>().material.mainTexture = boderTexture;
 
             // 播放声音
-            StartCoroutine(PlaySound());
+            StartCoroutine(mVoice = PlaySound());
 		}
 		else if (mCurrent_Id == 1)// Cute Girl
 		{
@@ -185,7 +184,7 @@ public class Screen_character_ui_handler: MonoBehaviour
             mPlayer.transform.Find("boby/Cute_girl").GetComponent<SkinnedMeshRenderer>().material.mainTexture = boderTexture;
 		
             // 播放声音
-            StartCoroutine(PlaySoundGirl());
+            StartCoroutine(mVoice = PlaySoundGirl());
 		}
 		else if (mCurrent_Id == 3)// Robot
 		{
@@ -203,7 +202,7 @@ public class Screen_character_ui_handler: MonoBehaviour
             mPlayer.transform.Find("boby/Robot").GetComponent<SkinnedMeshRenderer>().material.mainTexture = boderTexture;
 			
             // 播放声音
-            StartCoroutine(PlaySoundRobot());
+            StartCoroutine(mVoice = PlaySoundRobot());
 		}
 		else if (mCurrent_Id == 4)// Panda
 		{
@@ -221,7 +220,7 @@ public class Screen_character_ui_handler: MonoBehaviour
             mPlayer.transform.Find("boby/Panda").GetComponent<SkinnedMeshRenderer>().material.mainTexture = boderTexture;
 
             // 播放声音
-            StartCoroutine(PlaySoundPanda());
+            StartCoroutine(mVoice = PlaySoundPanda());
 		}
 
         // Character 1 is turned to 172 degrees instead of 180, and character 4 uses a smaller
