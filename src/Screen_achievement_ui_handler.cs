@@ -251,6 +251,7 @@ public class Screen_achievement_ui_handler : MonoBehaviour,IObserver
     {
         SoundController.mSoundEffect.Play(SoundID.UI_MENU_SELECT_FAILURE);
         mMode.mModeGo.SetActive(false);
+        mMode.mModeBottom.SetActive(false);
         this.gameObject.SetActive(false);
         UIManager.instance.ShowModeUI();
     }

@@ -277,6 +277,7 @@ public class Screen_door_ui_handler : MonoBehaviour, IObserver
         if (mModeGo.activeSelf)
         {
             mModeGo.SetActive(false);
+            mModeBottom.SetActive(false);
             mHub.SetActive(true);
             SoundController.mSoundEffect.Play(SoundID.UI_MENU_SELECT_FAILURE);
         }
