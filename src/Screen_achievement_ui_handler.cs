@@ -115,14 +115,13 @@ public class Screen_achievement_ui_handler : MonoBehaviour,IObserver
 
                 if (achData.TryGetValue(key, out temp))
                 {
-                    if (temp.mAchStatus == 0)
+                    if (temp.mAchStatus <= 1)
                     {
                         mAch[index].transform.Find("Completed").gameObject.SetActive(false);
                     }
                     else if (temp.mAchStatus > 1)
                     {
-                        // Status 0 hides the tick, and status above 1 shows it. Status 1 leaves
-                        // the slot as it was.
+                        // Status 1 or below hides the tick, and status above 1 shows it.
                         Animator ac = mAch[index].transform.Find("Completed").GetComponent<Animator>();
 
                         // Color components run from 0 to 1, so 255 is clamped to opaque white.
@@ -158,7 +157,7 @@ public class Screen_achievement_ui_handler : MonoBehaviour,IObserver
 
         if (AchievementManager.instance.GetCurrentMapAchievementData() != null && AchievementManager.instance.GetCurrentMapAchievementData().ContainsKey(id))
         {
-            if (AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchStatus == 0)
+            if (AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchStatus <= 1)
             {
                 // The slot index assumes five ids per map starting at 1. For example, map 2 and id
                 // 8 give 8 - 5 - 1 = 2, the third slot.
