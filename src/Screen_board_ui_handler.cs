@@ -195,6 +195,11 @@ public class Screen_board_ui_handler : MonoBehaviour,IObserver
 	void UpdateBordListView()
 	{
 		InitList();
+		// A refresh that leaves nothing on the current page goes back to the first page.
+		if(mCurIndex >= mList.Count)
+		{
+			mCurIndex = 0;
+		}
 		// A row is filled only when the slot exists and mCurIndex+i is still in the list; with 7
 		// items and mCurIndex 6, just row 0 shows.
 		for(int i=0 ; i< mList.Count; i++)
@@ -218,6 +223,9 @@ public class Screen_board_ui_handler : MonoBehaviour,IObserver
 				}
 			}
 		}
+		// The list may have grown or shrunk since the page was turned, so mCurCount is counted
+		// again from the rows shown.
+		mCurCount = Mathf.Clamp(mCurIndex + mListGroup.Length, 0, mList.Count);
 		UpdateBtn();
 	
 		Debug.LogError("--UpdateBordListView-AccountService.Instance.Win---:"+AccountService.Instance.Win);

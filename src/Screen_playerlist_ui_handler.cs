@@ -206,7 +206,7 @@ public class Screen_playerlist_ui_handler : MonoBehaviour, IObserver
         if (msgName == PlayerListManager.MEG_UPDATE_PLAYER_LIST)
         {
             // Paging resets only when the mode changes. A refresh in the same mode keeps the
-            // current page from mCurIndex.
+            // current page from mCurIndex while the list still reaches it.
             if (mIsFB)
             {
                 Reset();
@@ -238,6 +238,8 @@ public class Screen_playerlist_ui_handler : MonoBehaviour, IObserver
             if (mPlayerList == null || mPlayerList.Count == 0)
             {
                 InitList();
+                mCurIndex = 0;
+                mCurCount = 0;
                 mNo_FB_Friend.gameObject.SetActive(true);
                 mNo_FB_Friend.text = TextManager.GetInstance().GetText(74);
             }
@@ -385,12 +387,17 @@ public class Screen_playerlist_ui_handler : MonoBehaviour, IObserver
     }
 
     /// <summary>
-    /// Fills slots from mCurIndex without changing mCurCount. After Reset, a 3-player list shows
-    /// three slots and mCurCount stays at 5, so Right stays hidden.
+    /// Fills slots from mCurIndex and sets mCurCount one past the last slot filled, so a refreshed
+    /// list that grew or shrank pages on from what it shows; a refresh that leaves nothing on the
+    /// current page goes back to the first page.
     /// </summary>
     private void UpdatePlayerListView()
     {
         InitList();
+        if (mCurIndex >= mPlayerList.Count)
+        {
+            mCurIndex = 0;
+        }
        
         for (int i = 0; i < mPlayerList.Count; i++)
         {
@@ -403,6 +410,7 @@ public class Screen_playerlist_ui_handler : MonoBehaviour, IObserver
                 }
             }
         }
+        mCurCount = Mathf.Clamp(mCurIndex + mListGroup.Length, 0, mPlayerList.Count);
     }
 
     private void InitDatamodel()

@@ -349,6 +349,26 @@ public class MenuTests
     }
 
     [Fact]
+    public void TheOpponentsListPagesOnAfterARefreshShortensIt()
+    {
+        TestHost.StartGame();
+        for (int i = 10; i < 22; i++) OtherPlayer("Rival" + i, 0, 0, 0);
+        SignIn("Alice");
+        Click("mMainHub/mBtn_Mode");
+        Click("mModeUI/mHub/mBtn_Copycat");
+        TestHost.Run("frames 2");
+        Click("mModeUI/mBoard/mBtn_PlayeList");
+        Click("mModeUI/mPlayerList/mBtn_Right");
+        TestHost.Run("frames 10");
+        // five of the twelve leave while the second page shows; the next refresh leaves two on it
+        Server.Instance.Request(() => { Server.Instance.Data.Accounts.RemoveRange(7, 5); return Server.OK; });
+        TestHost.Run("frames 500");
+        Click("mModeUI/mPlayerList/mBtn_Left");
+        TestHost.Run("frames 10");
+        Assert.Contains("mModeUI/mPlayerList/Row1/mTxt_Name: Rival10", Show());
+    }
+
+    [Fact]
     public void TheOpenChallengeBoardListsTheChallengesInTurn()
     {
         TestHost.StartGame();
@@ -369,6 +389,25 @@ public class MenuTests
         Assert.Contains("UI_Messagebox/mInfo: Play your turn against Bob?", Show());
         Click("UI_Messagebox/mBtn_No");
         Assert.True(Active("mModeUI/mBoard/Row1/Item_yellow"));
+    }
+
+    [Fact]
+    public void TheBoardPagesOnAfterARefreshShortensIt()
+    {
+        TestHost.StartGame();
+        ServerAccount alice;
+        Server.Instance.SignIn("Alice", out alice);
+        for (int i = 1; i <= 7; i++) Server.Instance.CreateChallenge(OtherPlayer("Rival" + i, 0, 0, 0).UId, alice.UId, "", 1, 1, out _);
+        SignIn("Alice");
+        Click("mMainHub/mBtn_Mode");
+        Click("mModeUI/mHub/mBtn_Copycat");
+        TestHost.Run("frames 2");
+        Click("mModeUI/mBoard/mBtn_Right");
+        // three of the seven end while the second page shows; the next refresh leaves one on it
+        Server.Instance.Request(() => { Server.Instance.Data.Challenges.RemoveRange(4, 3); return Server.OK; });
+        TestHost.Run("frames 500");
+        Click("mModeUI/mBoard/mBtn_Left");
+        Assert.Contains("mModeUI/mBoard/Row1/Item_yellow/mTxt_Name: Rival1", Show());
     }
 
     [Fact]
