@@ -63,8 +63,8 @@ public class Screen_leaderboard_ui_handler : MonoBehaviour , IObserver
     private ObjMsgCenter msgCenter;
 
     /// <summary>
-    /// Each time the screen opens it goes back to the global ranking for map 1. It sits at y = -20
-    /// until InfoUpdate moves it to 10.3 once data arrives.
+    /// Each time the screen opens it goes back to the global ranking, of the map whose toggle is on.
+    /// It sits at y = -20 until InfoUpdate moves it to 10.3 once data arrives.
     /// </summary>
     void OnEnable()
     {
@@ -75,7 +75,7 @@ public class Screen_leaderboard_ui_handler : MonoBehaviour , IObserver
 
         mFBType = false;
         transform.localPosition = new Vector3(transform.localPosition.x, -20f, transform.localPosition.z);
-        RankManager.instance.GetLeaderboard(1);
+        RankManager.instance.GetLeaderboard(mTgl_Level.FindIndex(t => t.isOn) + 1);
 
         mBtn_Local.gameObject.SetActive(false);
         mBtn_FaceBook.gameObject.SetActive(true);
@@ -177,8 +177,8 @@ public class Screen_leaderboard_ui_handler : MonoBehaviour , IObserver
         ev.onEnter = OnMove;
 
 
-        // This matches the map 1 request sent in OnEnable, so the selected level and the shown
-        // data agree.
+        // This matches the map 1 toggle that is on when the screen first opens, whose ranking
+        // OnEnable requested, so the selected level and the shown data agree.
         RankManager.instance.mRankLevel = RankManager.ERankLevel.eHolyMountain;
         mPlayeName.text = AccountService.Instance.Name;
         if (FacebookUnityPlugin.IsLogin())
@@ -271,25 +271,25 @@ public class Screen_leaderboard_ui_handler : MonoBehaviour , IObserver
 
     /// <summary>
     /// Switches into friend mode. Later toggle changes then call GetFBLeaderboard instead of
-    /// GetLeaderboard. It always reloads map 1, whichever map toggle is on.
+    /// GetLeaderboard. It reloads the selected map.
     /// </summary>
     void FBFriendCallBack()
     {
         mFBType = true;
         Debug.LogError("FBFriendCallBack");
-        RankManager.instance.GetFBLeaderboard(1);
+        RankManager.instance.GetFBLeaderboard((int)RankManager.instance.mRankLevel);
         mBtn_FaceBook.gameObject.SetActive(false);
         mBtn_Local.gameObject.SetActive(true);
     }
 
     /// <summary>
-    /// Returns to the global ranking for map 1 and swaps the two mode buttons back.
+    /// Returns to the global ranking of the selected map and swaps the two mode buttons back.
     /// </summary>
     public void OnClickLocal()
     {       
         mFBType = false;
         SoundController.mSoundEffect.Play(SoundID.UI_MENU_SELECT_FAILURE);
-        RankManager.instance.GetLeaderboard(1);
+        RankManager.instance.GetLeaderboard((int)RankManager.instance.mRankLevel);
         mBtn_FaceBook.gameObject.SetActive(true);
         mBtn_Local.gameObject.SetActive(false);
     }

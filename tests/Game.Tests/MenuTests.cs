@@ -312,16 +312,19 @@ public class MenuTests
             Click("mReturnUI/mBtn_ReturnVR");
             Click("UI_Messagebox/mBtn_Ok");
             Server.Instance.SetPlayerData(GameNetwork.CurrentUId(), "", new Dictionary<int, int> { { 1, 1000 } }, new Dictionary<int, int> { { 1, 70 } });
+            // the screen opens again on map 2, still chosen, and its friends are map 2's
             Click("mMainHub/mBtn_Leaderboard");
+            Assert.Contains("mLeaderboardUI/HighScore/Row3/mName: Carol", Show());
             Click("mLeaderboardUI/mBtn_FaceBook");
-            Click("mLeaderboardUI/Levels/Level1");
-            Click("mLeaderboardUI/Levels/Level2");
             shown = Show();
             Assert.Contains("mLeaderboardUI/HighScore/Row1/mName: Bob", shown);
             Assert.DoesNotContain("Carol", shown);
             // the player's own rank among them
             Assert.Contains("mLocalRank_HighScore: Rank: 2", shown);
             Assert.Contains("mLocalRank_TimeMode: Rank: 1", shown);
+            // and back to the global ranking of map 2
+            Click("mLeaderboardUI/mBtn_Local");
+            Assert.Contains("mLeaderboardUI/HighScore/Row3/mName: Carol", Show());
         }
         finally { FacebookUnityPlugin.Friends = friends; }
     }
