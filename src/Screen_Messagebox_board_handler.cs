@@ -46,8 +46,9 @@ public class Screen_Messagebox_board_handler : MonoBehaviour
     public void InfoUpdate(object data, string msgName) {
         if (msgName == MessageboxManager.MEG_SHOW_BOARD_RESULT_MESSAGEBOX)
         {
-            // OK listeners are added on every show and cleared only on hide, so two shows without
-            // a hide make OK run twice.
+            // The listeners of a show that had no hide are cleared first, so OK runs once.
+            mBtn_Ok_Win.onClick.RemoveAllListeners();
+            mBtn_Ok_Lose.onClick.RemoveAllListeners();
             mBtn_Ok_Win.onClick.AddListener(OnClickOK);
             mBtn_Ok_Lose.onClick.AddListener(OnClickOK);
 
