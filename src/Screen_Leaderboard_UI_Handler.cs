@@ -197,18 +197,19 @@ public class Screen_leaderboard_ui_handler : MonoBehaviour , IObserver
     }
 
     /// <summary>
-    /// Fetches the profile picture, caches it under its URL and then applies it, so later opens
-    /// take the cached branch in Start.
+    /// Fetches the profile picture and, when it downloaded without error, caches it under its URL
+    /// and then applies it, so later opens take the cached branch in Start.
     /// </summary>
     private IEnumerator LoadImg()
     {
         WWW www = new WWW(FacebookUnityPlugin.GetFace());
         yield return www;
-        if (www.isDone)
+        if (www.isDone && string.IsNullOrEmpty(www.error))
         {
             FBFaceManager.instance.CacheTheImage(FacebookUnityPlugin.GetFace(), www.texture);
             FBFaceManager.instance.UpdateFBIcon(mPlayerImage, FacebookUnityPlugin.GetFace());
         }
+        www.Dispose();
     }
 
     private void OnMove(PointerEventData eventData, UI_Event ev)

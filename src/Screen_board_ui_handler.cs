@@ -89,14 +89,15 @@ public class Screen_board_ui_handler : MonoBehaviour,IObserver
 	IEnumerator LoadImg()
 	{
 		// The profile picture URL is read again after the download, so the cache key and the
-		// lookup key are the same string.
+		// lookup key are the same string. A failed download caches nothing.
 		WWW www=new WWW(FacebookUnityPlugin.GetFace());
 		yield return www;
-		if(www.isDone)
+		if(www.isDone && string.IsNullOrEmpty(www.error))
 		{
 			FBFaceManager.instance.CacheTheImage(FacebookUnityPlugin.GetFace(),www.texture);
 			FBFaceManager.instance.UpdateFBIcon(mPlayerImage, FacebookUnityPlugin.GetFace());
 		}
+		www.Dispose();
 	}
 
 	private void OnMove (PointerEventData eventData, UI_Event ev)

@@ -118,11 +118,12 @@ public class Screen_playerlist_ui_handler : MonoBehaviour, IObserver
     {
         WWW www = new WWW(FacebookUnityPlugin.GetFace());
         yield return www;
-        if (www.isDone)
+        if (www.isDone && string.IsNullOrEmpty(www.error))
         {
             FBFaceManager.instance.CacheTheImage(FacebookUnityPlugin.GetFace(), www.texture);
             FBFaceManager.instance.UpdateFBIcon(mPlayerImage, FacebookUnityPlugin.GetFace());
         }
+        www.Dispose();
     }
 
     void OnMove(PointerEventData eventData, UI_Event ev)

@@ -67,12 +67,15 @@ namespace UnityEngine
         internal static void ResetState() { s_Loaded.Clear(); }
     }
 
-    // Stand-in for the engine's WWW: no network; the download is done at once and its texture is a blank placeholder.
+    // Stand-in for the engine's WWW: no network; the download is done at once with no error, its texture is a blank
+    // placeholder, and there is nothing to release.
     public class WWW
     {
         readonly string m_Url;
         public WWW(string url) { m_Url = url; }
         public bool isDone { get { return true; } }
+        public string error { get { return null; } }
         public Texture2D texture { get { return new Texture2D(1, 1) { name = m_Url }; } }
+        public void Dispose() { }
     }
 }
