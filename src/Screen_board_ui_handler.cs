@@ -89,14 +89,15 @@ public class Screen_board_ui_handler : MonoBehaviour,IObserver
 	IEnumerator LoadImg()
 	{
 		// The profile picture URL is read again after the download, so the cache key and the
-		// lookup key are the same string.
+		// lookup key are the same string. A failed download caches nothing.
 		WWW www=new WWW(FacebookUnityPlugin.GetFace());
 		yield return www;
-		if(www.isDone)
+		if(www.isDone && string.IsNullOrEmpty(www.error))
 		{
 			FBFaceManager.instance.CacheTheImage(FacebookUnityPlugin.GetFace(),www.texture);
 			FBFaceManager.instance.UpdateFBIcon(mPlayerImage, FacebookUnityPlugin.GetFace());
 		}
+		www.Dispose();
 	}
 
 	private void OnMove (PointerEventData eventData, UI_Event ev)
@@ -195,6 +196,11 @@ public class Screen_board_ui_handler : MonoBehaviour,IObserver
 	void UpdateBordListView()
 	{
 		InitList();
+		// A refresh that leaves nothing on the current page goes back to the first page.
+		if(mCurIndex >= mList.Count)
+		{
+			mCurIndex = 0;
+		}
 		// A row is filled only when the slot exists and mCurIndex+i is still in the list; with 7
 		// items and mCurIndex 6, just row 0 shows.
 		for(int i=0 ; i< mList.Count; i++)
@@ -218,6 +224,9 @@ public class Screen_board_ui_handler : MonoBehaviour,IObserver
 				}
 			}
 		}
+		// The list may have grown or shrunk since the page was turned, so mCurCount is counted
+		// again from the rows shown.
+		mCurCount = Mathf.Clamp(mCurIndex + mListGroup.Length, 0, mList.Count);
 		UpdateBtn();
 	
 		Debug.LogError("--UpdateBordListView-AccountService.Instance.Win---:"+AccountService.Instance.Win);

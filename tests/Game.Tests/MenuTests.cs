@@ -320,16 +320,19 @@ public class MenuTests
             Click("mReturnUI/mBtn_ReturnVR");
             Click("UI_Messagebox/mBtn_Ok");
             Server.Instance.SetPlayerData(GameNetwork.CurrentUId(), "", new Dictionary<int, int> { { 1, 1000 } }, new Dictionary<int, int> { { 1, 70 } });
+            // the screen opens again on map 2, still chosen, and its friends are map 2's
             Click("mMainHub/mBtn_Leaderboard");
+            Assert.Contains("mLeaderboardUI/HighScore/Row3/mName: Carol", Show());
             Click("mLeaderboardUI/mBtn_FaceBook");
-            Click("mLeaderboardUI/Levels/Level1");
-            Click("mLeaderboardUI/Levels/Level2");
             shown = Show();
             Assert.Contains("mLeaderboardUI/HighScore/Row1/mName: Bob", shown);
             Assert.DoesNotContain("Carol", shown);
             // the player's own rank among them
             Assert.Contains("mLocalRank_HighScore: Rank: 2", shown);
             Assert.Contains("mLocalRank_TimeMode: Rank: 1", shown);
+            // and back to the global ranking of map 2
+            Click("mLeaderboardUI/mBtn_Local");
+            Assert.Contains("mLeaderboardUI/HighScore/Row3/mName: Carol", Show());
         }
         finally { FacebookUnityPlugin.Friends = friends; }
     }
@@ -357,6 +360,26 @@ public class MenuTests
     }
 
     [Fact]
+    public void TheOpponentsListPagesOnAfterARefreshShortensIt()
+    {
+        TestHost.StartGame();
+        for (int i = 10; i < 22; i++) OtherPlayer("Rival" + i, 0, 0, 0);
+        SignIn("Alice");
+        Click("mMainHub/mBtn_Mode");
+        Click("mModeUI/mHub/mBtn_Copycat");
+        TestHost.Run("frames 2");
+        Click("mModeUI/mBoard/mBtn_PlayeList");
+        Click("mModeUI/mPlayerList/mBtn_Right");
+        TestHost.Run("frames 10");
+        // five of the twelve leave while the second page shows; the next refresh leaves two on it
+        Server.Instance.Request(() => { Server.Instance.Data.Accounts.RemoveRange(7, 5); return Server.OK; });
+        TestHost.Run("frames 500");
+        Click("mModeUI/mPlayerList/mBtn_Left");
+        TestHost.Run("frames 10");
+        Assert.Contains("mModeUI/mPlayerList/Row1/mTxt_Name: Rival10", Show());
+    }
+
+    [Fact]
     public void TheOpenChallengeBoardListsTheChallengesInTurn()
     {
         TestHost.StartGame();
@@ -377,6 +400,25 @@ public class MenuTests
         Assert.Contains("UI_Messagebox/mInfo: Play your turn against Bob?", Show());
         Click("UI_Messagebox/mBtn_No");
         Assert.True(Active("mModeUI/mBoard/Row1/Item_yellow"));
+    }
+
+    [Fact]
+    public void TheBoardPagesOnAfterARefreshShortensIt()
+    {
+        TestHost.StartGame();
+        ServerAccount alice;
+        Server.Instance.SignIn("Alice", out alice);
+        for (int i = 1; i <= 7; i++) Server.Instance.CreateChallenge(OtherPlayer("Rival" + i, 0, 0, 0).UId, alice.UId, "", 1, 1, out _);
+        SignIn("Alice");
+        Click("mMainHub/mBtn_Mode");
+        Click("mModeUI/mHub/mBtn_Copycat");
+        TestHost.Run("frames 2");
+        Click("mModeUI/mBoard/mBtn_Right");
+        // three of the seven end while the second page shows; the next refresh leaves one on it
+        Server.Instance.Request(() => { Server.Instance.Data.Challenges.RemoveRange(4, 3); return Server.OK; });
+        TestHost.Run("frames 500");
+        Click("mModeUI/mBoard/mBtn_Left");
+        Assert.Contains("mModeUI/mBoard/Row1/Item_yellow/mTxt_Name: Rival1", Show());
     }
 
     [Fact]
