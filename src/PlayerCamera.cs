@@ -3,17 +3,17 @@ using UnityEngine;
 public class PlayerCamera : UnityStandardAssets.Cameras.PivotBasedCameraRig {
     private Vector3 mFpos = new Vector3(-0.1f, 3.5f, -1.5f);
 
-    private Vector3 mFposLowPos = new Vector3(-0.1f, 2.000000f, -1.000000f);
+    private Vector3 mFposLowPos = new Vector3(-0.1f, 2f, -1f);
 
-    private Vector3 mSpos = new Vector3(-0.100000f, 3.000000f, -5.000000f);
+    private Vector3 mSpos = new Vector3(-0.1f, 3f, -5f);
 
-    private Vector3 mReadyInairSpos = new Vector3(-0.100000f, 1.000000f, -5.000000f);
+    private Vector3 mReadyInairSpos = new Vector3(-0.1f, 1f, -5f);
 
-    private Vector3 mInairSpos = new Vector3(-0.100000f, 0.800000f, -4.800000f);
+    private Vector3 mInairSpos = new Vector3(-0.1f, 0.8f, -4.8f);
 
-    private Vector3 mInAirLanding = new Vector3(-0.100000f, 3.500000f, -5.000000f);
+    private Vector3 mInAirLanding = new Vector3(-0.1f, 3.5f, -5f);
 
-    private Vector3 mSposForRail = new Vector3(-0.100000f, 2.500000f, -6.000000f);
+    private Vector3 mSposForRail = new Vector3(-0.1f, 2.5f, -6f);
 
     public GameObject mPivot;
 
@@ -95,7 +95,7 @@ public class PlayerCamera : UnityStandardAssets.Cameras.PivotBasedCameraRig {
         this.m_FollowTilt = false;
         this.m_SpinTurnLimit = 1f;
         this.m_TargetVelocityLowerLimit = 0f;
-        this.m_SmoothTurnTime = 0.100000f;
+        this.m_SmoothTurnTime = 0.1f;
         // mBaseTurnSpeedSpeed is the rotation lerp rate used by FollowTarget; the Change* methods
         // set it per view, with 0 freezing the turn.
         this.mBaseTurnSpeedSpeed = this.m_TurnSpeed;
@@ -162,9 +162,9 @@ public class PlayerCamera : UnityStandardAssets.Cameras.PivotBasedCameraRig {
         }
 
         // _init always places the pivot directly, whatever the switch speed setting.
-        float param = 0.000000f;
+        float param = 0f;
         if (_init) {
-            param = 0.000000f;
+            param = 0f;
         }
         else {
             param = mSwitchParam;
@@ -239,7 +239,6 @@ public class PlayerCamera : UnityStandardAssets.Cameras.PivotBasedCameraRig {
     }
 
     public void ChangePosForLand() {
-        float param = this.mSwitchParam;
         // Raises the pivot toward 0.5 above the first-person height at a fixed rate of 10; the
         // switch speed setting is not applied here.
         this.mPivot.transform.localPosition = Vector3.Lerp(this.mPivot.transform.localPosition, new Vector3(this.mPivot.transform.localPosition.x, this.mFpos.y + 0.5f, this.mPivot.transform.localPosition.z), Time.deltaTime * 10f);
