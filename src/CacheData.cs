@@ -19,8 +19,8 @@ public class CacheData
     private const int NEW_PLAYER_DOUBLE_SKI = 11;
 
     //modes of UpdateModeScore
-    private const int MODE_SCORE = 1;
-    private const int MODE_TIME = 2;
+    public const int MODE_SCORE = 1;
+    public const int MODE_TIME = 2;
 
     private static readonly JsonSerializerOptions s_JsonOptions = new JsonSerializerOptions { IncludeFields = true };
 

@@ -464,7 +464,7 @@ public class GameDataManager : BaseDataManager
         _msgInfo.mSpecActionIndex = _specActionIndex;
         _msgInfo.mSpecAction = _action;
 
-        mInAirActionInfo = ClientTableDataManager.Instance.GetInAirActionInfoById((int)(_action));
+        mInAirActionInfo = ClientTableDataManager.Instance.GetInAirActionInfoById((int)_action);
 
         if (GameMode == GameModeEnum.Replay
             || GameMode == GameModeEnum.Challenge
@@ -523,7 +523,7 @@ public class GameDataManager : BaseDataManager
         _msgInfo.mSpecActionIndex = -1;
         _msgInfo.mSpecAction = InAirActionEnum.None;
 
-        _msgInfo.mMsgName = ClientTableDataManager.Instance.GetRollActionNameByDir((int)(_mDir), mHRollCounter, mFlipCounter);
+        _msgInfo.mMsgName = ClientTableDataManager.Instance.GetRollActionNameByDir((int)_mDir, mHRollCounter, mFlipCounter);
         _msgInfo.mActionName = _msgInfo.mMsgName;
 
         if (GameMode == GameModeEnum.Challenge
@@ -586,7 +586,7 @@ public class GameDataManager : BaseDataManager
         _msgInfo.mRollIndex = _rollIndex;
         _msgInfo.mSpecActionIndex = -1;
         _msgInfo.mSpecAction = InAirActionEnum.None;
-        _msgInfo.mMsgName = ClientTableDataManager.Instance.GetRollActionNameByDir((int)(_mDir), mHRollCounter, mFlipCounter);
+        _msgInfo.mMsgName = ClientTableDataManager.Instance.GetRollActionNameByDir((int)_mDir, mHRollCounter, mFlipCounter);
 
         // Marks the message as a repeat of the same roll, so the UI can show it differently from a
         // new roll.
@@ -685,7 +685,7 @@ public class GameDataManager : BaseDataManager
             mEnergyKeepTimer = 0f;
             mInairHRollForActionPlus += _hRoll;
             mInairVRollForActionPlus += _vRoll;
-            int _msg = 0;
+            int _plusScore = 0;
 
             if (_type == 1)
             {
@@ -694,8 +694,8 @@ public class GameDataManager : BaseDataManager
                     // The bonus is a share of the current action's table score, rounded up.
                     // Example: a rate of 0.25 on a score of 10 gives ceil(2.5) = 3. This reads
                     // mInAirActionInfo, which InAir sets to the "None" action row.
-                    _msg = Mathf.CeilToInt(_rollMsgInfo.mPlusScoreRate * mInAirActionInfo.mScore);
-                    mInAirRollSocre += _msg;
+                    _plusScore = Mathf.CeilToInt(_rollMsgInfo.mPlusScoreRate * mInAirActionInfo.mScore);
+                    mInAirRollSocre += _plusScore;
                     mInairHRollForActionPlus = 0;
                     mInairVRollForActionPlus = 0;
                 }
@@ -704,8 +704,8 @@ public class GameDataManager : BaseDataManager
             {
                 if (Mathf.Abs(mInairVRollForActionPlus) >= _rollMsgInfo.mActionPlusMinAngle)
                 {
-                    _msg = Mathf.CeilToInt(_rollMsgInfo.mPlusScoreRate * mInAirActionInfo.mScore);
-                    mInAirRollSocre += _msg;
+                    _plusScore = Mathf.CeilToInt(_rollMsgInfo.mPlusScoreRate * mInAirActionInfo.mScore);
+                    mInAirRollSocre += _plusScore;
                     mInairHRollForActionPlus = 0;
                     mInairVRollForActionPlus = 0;
                 }
@@ -716,8 +716,8 @@ public class GameDataManager : BaseDataManager
                 // accumulators are then cleared together.
                 if (Mathf.Abs(mInairHRollForActionPlus) >= _rollMsgInfo.mActionPlusMinAngle || Mathf.Abs(mInairVRollForActionPlus) >= _rollMsgInfo.mActionPlusMinAngle)
                 {
-                    _msg = Mathf.CeilToInt(_rollMsgInfo.mPlusScoreRate * mInAirActionInfo.mScore);
-                    mInAirRollSocre += _msg;
+                    _plusScore = Mathf.CeilToInt(_rollMsgInfo.mPlusScoreRate * mInAirActionInfo.mScore);
+                    mInAirRollSocre += _plusScore;
                     mInairHRollForActionPlus = 0;
                     mInairVRollForActionPlus = 0;
                 }
@@ -860,7 +860,7 @@ public class GameDataManager : BaseDataManager
         {
             // A crash multiplies the score by AirLandCrash and floors it. Example: 200 * 0.5 =
             // 100.
-            mInAirSocre = Mathf.FloorToInt((float)mInAirSocre * mAirLandCrash);
+            mInAirSocre = Mathf.FloorToInt(mInAirSocre * mAirLandCrash);
             mEnergyInfo = ClientTableDataManager.Instance.GetEnergyInfoByPoint(mCurrentEnergy);
             mCurrentEnergy -= mEnergyInfo.mCrashdeduct;
 
@@ -875,7 +875,7 @@ public class GameDataManager : BaseDataManager
         {
             // Energy is gained from the score before the buff is applied. Example: Score2Power 0.1
             // on 130 points gives 13 energy.
-            mCurrentEnergy += Mathf.FloorToInt((float)mScore2Power * mInAirSocre);
+            mCurrentEnergy += Mathf.FloorToInt(mScore2Power * mInAirSocre);
             mEnergyInfo = ClientTableDataManager.Instance.GetEnergyInfoByPoint(mCurrentEnergy);
         }
 
@@ -883,7 +883,7 @@ public class GameDataManager : BaseDataManager
         // the level before it.
         if (mEnergyInfo.mScoreBuff > 1 && GameMode == GameModeEnum.Score)
         {
-            mInAirSocre = Mathf.FloorToInt((float)mInAirSocre * mEnergyInfo.mScoreBuff);
+            mInAirSocre = Mathf.FloorToInt(mInAirSocre * mEnergyInfo.mScoreBuff);
         }
 
         //抛出空中得分通知
@@ -1077,7 +1077,7 @@ public class GameDataManager : BaseDataManager
 
         if (mEnergyInfo.mScoreBuff > 1 && GameMode == GameModeEnum.Score)
         {
-            score = Mathf.FloorToInt((float)score * mEnergyInfo.mScoreBuff);
+            score = Mathf.FloorToInt(score * mEnergyInfo.mScoreBuff);
         }
 
         mCurrentScore += score;
@@ -1209,15 +1209,14 @@ public class GameDataManager : BaseDataManager
                 // reward uses the float value.
                 _info.mReward = GetRewardByTime(mGameTimer) + mCurrentCoin;
                 _info.mStar = GetStarByTime((int)mGameTimer);
-                // The first argument selects the mode (2 for time, 1 for score). The map index
-                // starts at 0.
-                CacheData.Instance.UpdateModeScore(2, (int)mGameTimer, mCurrentMapID - 1);
+                // The map index starts at 0.
+                CacheData.Instance.UpdateModeScore(CacheData.MODE_TIME, (int)mGameTimer, mCurrentMapID - 1);
                 CacheData.Instance.AddCoin(_info.mReward);
                 break;
             case GameModeEnum.Score:
                 _info.mReward = GetRewardByScore(mCurrentScore) + mCurrentCoin;
                 _info.mStar = GetStarByScore(mCurrentScore);
-                CacheData.Instance.UpdateModeScore(1, mCurrentScore, mCurrentMapID - 1);
+                CacheData.Instance.UpdateModeScore(CacheData.MODE_SCORE, mCurrentScore, mCurrentMapID - 1);
                 CacheData.Instance.AddCoin(_info.mReward);
                 break;
             default:
@@ -1498,7 +1497,7 @@ public class GameDataManager : BaseDataManager
 
         // The reward is linear from Min at a score of 0 to Max at the 3-star score, then capped at
         // Max. If the table fields are integers, the division inside truncates before multiplying.
-        _reward = Mathf.FloorToInt((float)((_info.mRewardCoinMax - _info.mRewardCoinMin) / _info.m3StarNeedScore) * _score + _info.mRewardCoinMin);
+        _reward = Mathf.FloorToInt((_info.mRewardCoinMax - _info.mRewardCoinMin) / _info.m3StarNeedScore * _score + _info.mRewardCoinMin);
 
         if (_reward > _info.mRewardCoinMax)
         {
@@ -1514,7 +1513,7 @@ public class GameDataManager : BaseDataManager
         TableSpeedLevelnfo.ObjSpeedLevelInfo _info = ClientTableDataManager.Instance.GetSpeedLevInfoById(MapID);
         // The reward falls as the time rises. It reaches Min + (Max - Min) at the 3-star time and
         // is capped at Max.
-        _reward = Mathf.FloorToInt((float)((_info.mRewardCoinMax - _info.mRewardCoinMin) * _info.m3StarNeedTime / _time) + (float)_info.mRewardCoinMin);
+        _reward = Mathf.FloorToInt((_info.mRewardCoinMax - _info.mRewardCoinMin) * _info.m3StarNeedTime / _time + _info.mRewardCoinMin);
         if (_reward > _info.mRewardCoinMax)
         {
             _reward = _info.mRewardCoinMax;
