@@ -59,9 +59,9 @@ public class GameController : MonoBehaviour
         mGvrLaserPointer.defaultReticleDistance = Constants.LASER_DEFAULT_DIS;
         // The main UI has its own pointer under this fixed path, and it also gets the full laser
         // length.
-        GvrLaserPointer test = mMainUI.gameObject.transform.Find("VR/PlayerCam/GvrControllerPointer/Laser").GetComponent<GvrLaserPointer>();
-        test.maxPointerDistance = Constants.LASER_MAX_DIS;
-        test.defaultReticleDistance = Constants.LASER_DEFAULT_DIS;
+        GvrLaserPointer mainUIPointer = mMainUI.gameObject.transform.Find("VR/PlayerCam/GvrControllerPointer/Laser").GetComponent<GvrLaserPointer>();
+        mainUIPointer.maxPointerDistance = Constants.LASER_MAX_DIS;
+        mainUIPointer.defaultReticleDistance = Constants.LASER_DEFAULT_DIS;
     }
 
     void Start()
@@ -284,19 +284,19 @@ public class GameController : MonoBehaviour
                     playerInstance.transform.rotation = mObjSwanPos.transform.rotation;
                     playerInstance.tag = GameObjTag.TAG_PLAYER;
                     Texture SkinTexture = ResourceManager.Instance.GetSkinTextureById(curPlayerId, curSkinId);
-                    if (curPlayerId == 2) //Bruno
+                    if (curPlayerId == (int)PlayerEnum.Bruno)
                     {
                         playerInstance.transform.Find("body/f_Bruno_new01/Bruno").GetComponent<SkinnedMeshRenderer>().material.mainTexture = SkinTexture;
                     }
-                    else if (curPlayerId == 1)
+                    else if (curPlayerId == (int)PlayerEnum.Cute_Girl)
                     {
                         playerInstance.transform.Find("body/f_Cute_girl_01/Cute_girl").GetComponent<SkinnedMeshRenderer>().material.mainTexture = SkinTexture;
                     }
-                    else if (curPlayerId == 3)
+                    else if (curPlayerId == (int)PlayerEnum.Robot)
                     {
                         playerInstance.transform.Find("body/f_Robot_jiaose/Robot").GetComponent<SkinnedMeshRenderer>().material.mainTexture = SkinTexture;
                     }
-                    else if (curPlayerId == 4)
+                    else if (curPlayerId == (int)PlayerEnum.Panda)
                     {
                         playerInstance.transform.Find("body/f_Panda_01/Panda").GetComponent<SkinnedMeshRenderer>().material.mainTexture = SkinTexture;
                     }
