@@ -25,7 +25,6 @@ public class RoadFlagManager : MonoBehaviour {
 		Transform _result = mFlagPointList[0];
 		float _distance = 0;
 		float _minDis = float.MaxValue;
-		int _minIdx = 0;
 		for(int _idx=0 ; _idx <mFlagPointList.Count ; _idx++ )
 		{
 			// Compares squared distances, which keeps the same order as true distances without a
@@ -35,7 +34,6 @@ public class RoadFlagManager : MonoBehaviour {
 			{
 				_minDis = _distance;
 				_result = mFlagPointList[_idx];
-				_minIdx = _idx;
 			}
 		}
 
