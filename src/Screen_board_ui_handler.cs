@@ -51,14 +51,14 @@ public class Screen_board_ui_handler : MonoBehaviour,IObserver
 		mTxt_None.text = TextManager.GetInstance().GetText(29);
 		mTxt_Name.text = AccountService.Instance.Name;
 
-		UI_Event temp = UI_Event.Get(mBtn_PlayeList);
-		temp.onEnter = OnMove;
-		temp = UI_Event.Get(mBtn_Back);
-		temp.onEnter = OnMove;
-		temp = UI_Event.Get(mBtn_Right);
-		temp.onEnter = OnMove;
-		temp = UI_Event.Get(mBtn_Left);
-		temp.onEnter = OnMove;
+		UI_Event ev = UI_Event.Get(mBtn_PlayeList);
+		ev.onEnter = OnMove;
+		ev = UI_Event.Get(mBtn_Back);
+		ev.onEnter = OnMove;
+		ev = UI_Event.Get(mBtn_Right);
+		ev.onEnter = OnMove;
+		ev = UI_Event.Get(mBtn_Left);
+		ev.onEnter = OnMove;
 
 		mBtn_PlayeList.onClick.AddListener(OnClickPlayList);
 		mBtn_Back.onClick.AddListener(OnClickBack);

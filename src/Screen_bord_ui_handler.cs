@@ -107,14 +107,14 @@ public class Screen_bord_ui_handler : MonoBehaviour , IObserver
 
 
 
-		UI_Event temp = UI_Event.Get(mUiBtnGiveUp);
-		temp.onEnter = OnMove;
-		temp = UI_Event.Get(mUiBtnMyTurn);
-		temp.onEnter = OnMove;
-		temp = UI_Event.Get(mUiBtnWatchAgain);
-		temp.onEnter = OnMove;
-		temp = UI_Event.Get(mUiBtnStart);
-		temp.onEnter = OnMove;
+		UI_Event ev = UI_Event.Get(mUiBtnGiveUp);
+		ev.onEnter = OnMove;
+		ev = UI_Event.Get(mUiBtnMyTurn);
+		ev.onEnter = OnMove;
+		ev = UI_Event.Get(mUiBtnWatchAgain);
+		ev.onEnter = OnMove;
+		ev = UI_Event.Get(mUiBtnStart);
+		ev.onEnter = OnMove;
 	}
 
 	private void OnMove (PointerEventData eventData, UI_Event ev)

@@ -78,10 +78,10 @@ public class Screen_challenge_respond_ui_handler : MonoBehaviour
         mtxtMyName.text = CacheData.Instance.GetPlayerName();
         mtxtResultMyName.text = AccountService.Instance.Name;
 
-        UI_Event _render = UI_Event.Get(mBtnContinue);
-        _render.onEnter = OnMove;
-        _render = UI_Event.Get(mBtnNext);
-        _render.onEnter = OnMove;
+        UI_Event _eventListener = UI_Event.Get(mBtnContinue);
+        _eventListener.onEnter = OnMove;
+        _eventListener = UI_Event.Get(mBtnNext);
+        _eventListener.onEnter = OnMove;
     }
 
     void OnMove(PointerEventData eventData, UI_Event ev)

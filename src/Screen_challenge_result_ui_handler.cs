@@ -19,8 +19,8 @@ public class Screen_challenge_result_ui_handler : MonoBehaviour
     void Start()
     {
         mTxtTitle.text = TextManager.GetInstance().GetText(34);
-        UI_Event _render = UI_Event.Get(mBtnContinue);
-        _render.onEnter = OnMove;
+        UI_Event _eventListener = UI_Event.Get(mBtnContinue);
+        _eventListener.onEnter = OnMove;
         mCrashNote.gameObject.SetActive(false);
     }
 

@@ -165,12 +165,12 @@ public class Screen_challenge_start_ui_handler : MonoBehaviour
 
         }
 
-        UI_Event _render = UI_Event.Get(mBtnStart);
-        _render.onEnter = OnMove;
-        _render = UI_Event.Get(mBtnWatch);
-        _render.onEnter = OnMove;
-        _render = UI_Event.Get(mBtnNext);
-        _render.onEnter = OnMove;
+        UI_Event _eventListener = UI_Event.Get(mBtnStart);
+        _eventListener.onEnter = OnMove;
+        _eventListener = UI_Event.Get(mBtnWatch);
+        _eventListener.onEnter = OnMove;
+        _eventListener = UI_Event.Get(mBtnNext);
+        _eventListener.onEnter = OnMove;
     }
 
     /// <summary>
