@@ -635,9 +635,9 @@ public class Screen_leaderboard_ui_handler : MonoBehaviour , IObserver
                 {
                     mTimeModeItem[i].gameObject.SetActive(false);
                 }
-                int tmpIndex = mCurDataList_TimeMode.Count - mCurCount_TimeMode;
-                mCurIndex_TimeMode = tmpIndex;
-                for (int i = 0; i < tmpIndex; i++)
+                int remaining = mCurDataList_TimeMode.Count - mCurCount_TimeMode;
+                mCurIndex_TimeMode = remaining;
+                for (int i = 0; i < remaining; i++)
                 {
                     if (i < mTimeModeItem.Count)
                     {
@@ -656,16 +656,16 @@ public class Screen_leaderboard_ui_handler : MonoBehaviour , IObserver
             // from that start.
             if (mCurDataList_TimeMode != null)
             {
-                int num = 0;
+                int currentCount = 0;
                 for (int i = 0; i < mTimeModeItem.Count; i++)
                 {
                     if (mTimeModeItem[i].gameObject.activeSelf)
                     {
-                        num++;
+                        currentCount++;
                     }
                     mTimeModeItem[i].gameObject.SetActive(false);
                 }
-                mCurCount_TimeMode = mCurCount_TimeMode - num - 5;
+                mCurCount_TimeMode = mCurCount_TimeMode - currentCount - 5;
                 for (int i = 0; i < mTimeModeItem.Count; i++)
                 {
                     mTimeModeItem[i].gameObject.SetActive(true);
@@ -712,9 +712,9 @@ public class Screen_leaderboard_ui_handler : MonoBehaviour , IObserver
                 {
                     mHighScoreItem[i].gameObject.SetActive(false);
                 }
-                int tmpIndex = mCurDataList_HighScore.Count - mCurCount_HighScore;
-                mCurIndex_HighScore = tmpIndex;
-                for (int i = 0; i < tmpIndex; i++)
+                int remaining = mCurDataList_HighScore.Count - mCurCount_HighScore;
+                mCurIndex_HighScore = remaining;
+                for (int i = 0; i < remaining; i++)
                 {
                     if (i < mHighScoreItem.Count)
                     {
@@ -729,18 +729,18 @@ public class Screen_leaderboard_ui_handler : MonoBehaviour , IObserver
         {
             if (mCurDataList_HighScore != null)
             {
-                int num = 0;
+                int currentCount = 0;
                 for (int i = 0; i < mHighScoreItem.Count; i++)
                 {
                     if (mHighScoreItem[i].gameObject.activeSelf)
                     {
-                        num++;
+                        currentCount++;
                     }
                     mHighScoreItem[i].gameObject.SetActive(false);
                 }
                 // Also steps back by the visible rows plus 5. With 12 entries on the last page (2
                 // rows), the count goes 12 to 5 and then to 10 after refilling.
-                mCurCount_HighScore = mCurCount_HighScore - num - 5;
+                mCurCount_HighScore = mCurCount_HighScore - currentCount - 5;
                 for (int i = 0; i < mHighScoreItem.Count; i++)
                 {
                     

@@ -295,10 +295,10 @@ public class Screen_board_ui_handler : MonoBehaviour,IObserver
 			InitList();
 			// This works out to mCurCount, so the next page begins at the item after the last one
 			// shown; with 7 items and mCurCount 3, items 3 to 5 show.
-			int temp = mList.Count - (mList.Count - mCurCount); //计算从下一组显示时的起始位置
-			mCurCount = temp;
+			int current = mList.Count - (mList.Count - mCurCount); //计算从下一组显示时的起始位置
+			mCurCount = current;
 			mCurIndex = mCurCount;
-			for(int i = 0;  i<(mList.Count -temp); i++) 
+			for(int i = 0;  i<(mList.Count -current); i++) 
 			{
 				if(i<mListGroup.Length)
 				{
@@ -328,19 +328,19 @@ public class Screen_board_ui_handler : MonoBehaviour,IObserver
 	{
 		if(mList != null) 
 		{
-			int temp = 0;
+			int currentCount = 0;
 			for(int i=0; i<mListGroup.Length; i++)
 			{
 				if(mListGroup[i].gameObject.activeSelf)
 				{
-					temp++;
+					currentCount++;
 				}
 				mListGroup[i].gameObject.SetActive(false);
 			}
 
 			// Takes away the rows on the current page and then one more page of three; with
 			// mCurCount 6 and three rows shown it goes back to 0.
-			mCurCount = mCurCount -temp -3; // 当前总数
+			mCurCount = mCurCount -currentCount -3; // 当前总数
 			mCurIndex = mCurCount;
 			// Fills every row slot, so a page further back is taken to hold a full three items.
 			for(int i = 0;  i<mListGroup.Length; i++) 
