@@ -428,12 +428,12 @@ public class Screen_bord_ui_handler : MonoBehaviour , IObserver
 		}
 		for(int i=0; i<replayFileActionList.Count; i++)
 		{
-			ObjActionMsgInfo tempData =  replayFileActionList[i];
-			if(tempData.mIsComplete) 
+			ObjActionMsgInfo actionInfo =  replayFileActionList[i];
+			if(actionInfo.mIsComplete) 
 			{
 				mLeftActionList[i].SetActive(true);
 				Text  t = mLeftActionList[i].transform.Find("Text").GetComponent<Text>();
-				t.text = tempData.mMsgName;
+				t.text = actionInfo.mMsgName;
 			}
 		}
 		
@@ -448,15 +448,15 @@ public class Screen_bord_ui_handler : MonoBehaviour , IObserver
 		List<ObjActionMsgInfo>  myActionInfoList = ChallengeManager.instance.GetMyActionList(true);
 		for(int i=0; i<myActionInfoList.Count; i++)
 		{
-			ObjActionMsgInfo tempData =  myActionInfoList[i];
+			ObjActionMsgInfo actionInfo =  myActionInfoList[i];
 			mRightActionList[i].SetActive(true);
 			Text  t = mRightActionList[i].transform.Find("Text").GetComponent<Text>();
-			t.text = tempData.mMsgName;
-			if(tempData.mIsComplete) 
+			t.text = actionInfo.mMsgName;
+			if(actionInfo.mIsComplete) 
 			{
 				t.color = Color.green;
 			} 
-			else if(!tempData.mIsComplete) 
+			else if(!actionInfo.mIsComplete) 
 			{
 				t.color = Color.grey;
 			}
@@ -468,7 +468,7 @@ public class Screen_bord_ui_handler : MonoBehaviour , IObserver
 		// Builds the respond screen from the opponent's completed actions and the player's
 		// actions, and sets RespondSame when every completed action was matched.
 		myActionNameList = new  List<string>();
-		List<int> tempfixedReplayActionList = ReplaySystem.instance.ActionCompleteFlag;
+		List<int> completeFlagList = ReplaySystem.instance.ActionCompleteFlag;
 		if(!mActionInfoRight.activeInHierarchy) 
 		{
 			mActionInfoRight.SetActive(true);
@@ -485,7 +485,7 @@ public class Screen_bord_ui_handler : MonoBehaviour , IObserver
 		List<ObjActionMsgInfo> fixedReplayActionList = new  List<ObjActionMsgInfo>();
 		for(int i=0;i<replayFileActionList.Count;i++)
 		{
-			if(tempfixedReplayActionList[i] == 1)
+			if(completeFlagList[i] == 1)
 			{
 				fixedReplayActionList.Add(replayFileActionList[i]);
 			}
@@ -493,8 +493,8 @@ public class Screen_bord_ui_handler : MonoBehaviour , IObserver
 		
 		for(int i=0; i<fixedReplayActionList.Count; i++)
 		{
-			ObjActionMsgInfo tempData =  fixedReplayActionList[i];
-			if(!tempData.mHitReplayAction)  // 还未找到匹配的动作标记  // 这样保证  不会和重复的动作标记 相互匹配上
+			ObjActionMsgInfo actionInfo =  fixedReplayActionList[i];
+			if(!actionInfo.mHitReplayAction)  // 还未找到匹配的动作标记  // 这样保证  不会和重复的动作标记 相互匹配上
 			{
 				// Each of the player's actions is marked as tested the first time it is looked at,
 				// hit or miss, so it is never used for a later replay action; checking moves
@@ -504,9 +504,9 @@ public class Screen_bord_ui_handler : MonoBehaviour , IObserver
 					if(!myActionInfoList[ii].mHitTest)
 					{
 						myActionInfoList[ii].mHitTest = true;
-						if(tempData.mActionName == myActionInfoList[ii].mActionName)
+						if(actionInfo.mActionName == myActionInfoList[ii].mActionName)
 						{
-							tempData.mHitReplayAction = true;
+							actionInfo.mHitReplayAction = true;
 							myActionInfoList[ii].mHitReplayAction = true;
 							break;
 						} 
@@ -518,16 +518,16 @@ public class Screen_bord_ui_handler : MonoBehaviour , IObserver
 		int hitCounter = 0;
 		for(int i=0; i<myActionInfoList.Count; i++)
 		{
-			ObjActionMsgInfo tempData =  myActionInfoList[i];
+			ObjActionMsgInfo actionInfo =  myActionInfoList[i];
 			Text  t = mRightActionList[i].transform.Find("Text").GetComponent<Text>();
-			t.text = tempData.mMsgName;
+			t.text = actionInfo.mMsgName;
 			mRightActionList[i].SetActive(true);
 			
 			// With no replay actions left, any completed action of the player counts; each green
 			// one adds to hitCounter.
-			if(tempData.mHitReplayAction ||replayFileActionList.Count ==0 ) // 对于录像上没有了 则 统一区别一个   完成/未完成
+			if(actionInfo.mHitReplayAction ||replayFileActionList.Count ==0 ) // 对于录像上没有了 则 统一区别一个   完成/未完成
 			{
-				if(tempData.mIsComplete  )
+				if(actionInfo.mIsComplete  )
 				{
 					hitCounter++;
 					t.color = Color.green;
@@ -539,14 +539,14 @@ public class Screen_bord_ui_handler : MonoBehaviour , IObserver
 			}
 			else 
 			{
-				if(tempData.mIsComplete)  //没有找到匹配的动作
+				if(actionInfo.mIsComplete)  //没有找到匹配的动作
 				{
 					// When no completed replay action is left to match, a completed action with no
 					// match still passes, but it does not add to hitCounter.
-					if(tempfixedReplayActionList.Count == 0) // 对于录像上没有了  这一项检测认为通过
+					if(completeFlagList.Count == 0) // 对于录像上没有了  这一项检测认为通过
 					{
 						t.color = Color.green;
-						tempData.mHitReplayAction = true;
+						actionInfo.mHitReplayAction = true;
 						
 					}
 				}
