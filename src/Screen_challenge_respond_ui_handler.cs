@@ -182,27 +182,27 @@ public class Screen_challenge_respond_ui_handler : MonoBehaviour
         Debug.LogError("******ShowResult!!!!**********");
         mObjSuccess.SetActive(false);
         mObjFail.SetActive(false);
-        List<ObjActionMsgInfo> actionList1 = ChallengeManager.instance.GetReplayFileActionList(false);
+        List<ObjActionMsgInfo> replayActionList = ChallengeManager.instance.GetReplayFileActionList(false);
         bool _isCrash = ReplaySystem.instance.IsReplayLandCrash;
         // When the replay ended in a crash landing, its last move is dropped, so only moves that
         // landed are listed.
-        if (_isCrash && actionList1.Count > 0)
+        if (_isCrash && replayActionList.Count > 0)
         {
-            actionList1.RemoveAt(actionList1.Count - 1);
+            replayActionList.RemoveAt(replayActionList.Count - 1);
         }
 
-        List<ObjActionMsgInfo> actionList2 = ChallengeManager.instance.GetMyActionList(false);
+        List<ObjActionMsgInfo> myActionList = ChallengeManager.instance.GetMyActionList(false);
         //刷选对方执行的action
         for (int i = 0; i < mLeftActionList.Count; i++)
         {
             mLeftActionList[i].SetActive(false);
         }
         List<int> flagList = ReplaySystem.instance.ActionCompleteFlag;
-        // This check comes after actionList1.Count has already been read above, so it only guards
-        // the loop.
-        if (actionList1 != null)
+        // This check comes after replayActionList.Count has already been read above, so it only
+        // guards the loop.
+        if (replayActionList != null)
         {
-            for (int i = 0; i < actionList1.Count; i++)
+            for (int i = 0; i < replayActionList.Count; i++)
             {
                 // flagList is read by the same index as the opponent's moves, so it must have at
                 // least as many entries. Moves whose flag is not 1 stay hidden.
@@ -210,7 +210,7 @@ public class Screen_challenge_respond_ui_handler : MonoBehaviour
                 {
                     mLeftActionList[i].SetActive(true);
                     Text _actionName = mLeftActionList[i].transform.Find("text").GetComponent<Text>();
-                    _actionName.text = actionList1[i].mMsgName;
+                    _actionName.text = replayActionList[i].mMsgName;
                 }
             }
         }
@@ -219,17 +219,17 @@ public class Screen_challenge_respond_ui_handler : MonoBehaviour
         {
             mRightActionList[i].SetActive(false);
         }
-        if (actionList2 != null)
+        if (myActionList != null)
         {
             // There must be at least as many slots in mRightActionList as moves, or indexing
             // throws.
-            for (int i = 0; i < actionList2.Count; i++)
+            for (int i = 0; i < myActionList.Count; i++)
             {
                 mRightActionList[i].SetActive(true);
                 Text _actionName = mRightActionList[i].transform.Find("text").GetComponent<Text>();
-                _actionName.text = actionList2[i].mMsgName;
+                _actionName.text = myActionList[i].mMsgName;
                 // Green marks a move that matched the replayed action.
-                if (actionList2[i].mHitReplayAction)
+                if (myActionList[i].mHitReplayAction)
                 {
                     _actionName.color = Color.green;
                 }
@@ -239,13 +239,13 @@ public class Screen_challenge_respond_ui_handler : MonoBehaviour
         // Two seconds plus 0.2 s per move of the longer list. For 6 moves and 4 moves this gives 2
         // + 1.2 = 3.2 s.
         float _timeDelay = 2.0f;
-        if (actionList1.Count > actionList2.Count)
+        if (replayActionList.Count > myActionList.Count)
         {
-            _timeDelay += actionList1.Count * 0.2f;
+            _timeDelay += replayActionList.Count * 0.2f;
         }
         else
         {
-            _timeDelay += actionList2.Count * 0.2f;
+            _timeDelay += myActionList.Count * 0.2f;
         }
         bool _same = ChallengeManager.instance.RespondSame;
         StartCoroutine(DelayShowResult(_same, _timeDelay));

@@ -57,19 +57,19 @@ public class Screen_challenge_result_ui_handler : MonoBehaviour
     {
         List<ObjActionMsgInfo> actionList = ChallengeManager.instance.GetMyActionList(false);
 
-        int _level = 0;
+        int _actionCount = 0;
         if (actionList != null)
         {
             for (int i = 0; i < actionList.Count; i++)
             {
-                _level++;
+                _actionCount++;
                 ObjActionMsgInfo _info = actionList[i];
                 mActionList[i].SetActive(true);
                 Text _actionName = mActionList[i].transform.Find("text").GetComponent<Text>();
                 _actionName.text = _info.mMsgName;
 
                 // Only the last move is red, and the crash note shows once, after two seconds.
-                if (ChallengeManager.instance.LandCrash && _level == actionList.Count)
+                if (ChallengeManager.instance.LandCrash && _actionCount == actionList.Count)
                 {
                     _actionName.color = Color.red;
                     StartCoroutine(DelayShowCrashNote());
@@ -80,7 +80,7 @@ public class Screen_challenge_result_ui_handler : MonoBehaviour
 
         // Hides the unused slots starting after the last filled one. mActionList must hold at
         // least as many slots as moves.
-        for (int i = _level; i < mActionList.Count; i++)
+        for (int i = _actionCount; i < mActionList.Count; i++)
         {
             mActionList[i].SetActive(false);
         }
