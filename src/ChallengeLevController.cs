@@ -335,12 +335,12 @@ public class ChallengeLevController : MonoBehaviour
                         }
                         else
                         {
-                            MessageboxInfo mInfo = new MessageboxInfo();
-                            mInfo.mTitle = string.Empty;
-                            mInfo.mInfo = TextManager.GetInstance().GetText(52);
-                            mInfo.mStyle = eStyle.YesNo;
-                            mInfo.mType = eType.ChallengeRetry;
-                            MessageboxManager.instance.ShowMessagebox(mInfo);
+                            MessageboxInfo info = new MessageboxInfo();
+                            info.mTitle = string.Empty;
+                            info.mInfo = TextManager.GetInstance().GetText(52);
+                            info.mStyle = eStyle.YesNo;
+                            info.mType = eType.ChallengeRetry;
+                            MessageboxManager.instance.ShowMessagebox(info);
                         }
                     }
 
