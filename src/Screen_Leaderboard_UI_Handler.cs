@@ -257,7 +257,7 @@ public class Screen_leaderboard_ui_handler : MonoBehaviour , IObserver
         SoundController.mSoundEffect.Play(SoundID.UI_MENU_SELECT_FAILURE);
         if (FacebookUnityPlugin.IsLogin())
         {
-            FacebookUnityPlugin.RequestFriendInfos(new Action(FBFriendCallBack));
+            FacebookUnityPlugin.RequestFriendInfos(FBFriendCallBack);
         }
         else
         {

@@ -50,7 +50,7 @@ public class UI_Leaderboard_ItemGroup : MonoBehaviour, IPageProvider
             return null;
         }
 
-        GameObject _obj = Object.Instantiate(prefab) as GameObject;
+        GameObject _obj = Object.Instantiate(prefab);
         RectTransform page = _obj.GetComponent<RectTransform>();
         _obj.name = index.ToString();
         // Each page is anchored to one point near the top centre of its parent.
