@@ -229,19 +229,19 @@ public class ChallengeLevController : MonoBehaviour
 
                     // Each character id has its own mesh path. Ids outside 1 to 4 keep the
                     // prefab's default texture.
-                    if (playerId == 2) //Bruno
+                    if (playerId == (int)PlayerEnum.Bruno)
                     {
                         playerInstance.transform.Find("body/f_Bruno_new01/Bruno").GetComponent<SkinnedMeshRenderer>().material.mainTexture = SkinTexture;
                     }
-                    else if (playerId == 1)
+                    else if (playerId == (int)PlayerEnum.Cute_Girl)
                     {
                         playerInstance.transform.Find("body/f_Cute_girl_01/Cute_girl").GetComponent<SkinnedMeshRenderer>().material.mainTexture = SkinTexture;
                     }
-                    else if (playerId == 3)
+                    else if (playerId == (int)PlayerEnum.Robot)
                     {
                         playerInstance.transform.Find("body/f_Robot_jiaose/Robot").GetComponent<SkinnedMeshRenderer>().material.mainTexture = SkinTexture;
                     }
-                    else if (playerId == 4)
+                    else if (playerId == (int)PlayerEnum.Panda)
                     {
                         playerInstance.transform.Find("body/f_Panda_01/Panda").GetComponent<SkinnedMeshRenderer>().material.mainTexture = SkinTexture;
                     }
