@@ -302,14 +302,14 @@ public class Screen_equip_ui_handler : MonoBehaviour
 	//根据滑雪板
 	public void UpdateData(int id)
 	{
-		TableEquiplnfo.EquipInfo mEquipInfo1 = null;
+		TableEquiplnfo.EquipInfo equippedInfo = null;
 		if(mCurrentEquipType == 1)
 		{
-			mEquipInfo1 = ClientTableDataManager.Instance.GetEquipInfo (GameDataManager.instance.CurrentSingleEquipId);
+			equippedInfo = ClientTableDataManager.Instance.GetEquipInfo (GameDataManager.instance.CurrentSingleEquipId);
 		}
 		else
 		{
-			mEquipInfo1 = ClientTableDataManager.Instance.GetEquipInfo (GameDataManager.instance.CurrentDoubleEquipId);
+			equippedInfo = ClientTableDataManager.Instance.GetEquipInfo (GameDataManager.instance.CurrentDoubleEquipId);
 		}
 
 		mAdd_Balance.gameObject.SetActive (false);
@@ -333,10 +333,10 @@ public class Screen_equip_ui_handler : MonoBehaviour
 
 			// The reference board is the one equipped for the current type, looked up again here
 			// rather than taken from mCurrentEquip.
-			float speed_selected = mEquipInfo1.mSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.SpeedMax;
-			float jumpSpeed_selected = mEquipInfo1.mJumpSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.JumpSpeedMax;
-			float rotateSpeed_selected = mEquipInfo1.mRollSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.RollSpeedMax;
-			float directionRange_selected = mEquipInfo1.mDirectionRange/ClientTableDataManager.Instance.m_TableGameProperty.EquipDirectionRangeMax;
+			float speed_selected = equippedInfo.mSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.SpeedMax;
+			float jumpSpeed_selected = equippedInfo.mJumpSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.JumpSpeedMax;
+			float rotateSpeed_selected = equippedInfo.mRollSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.RollSpeedMax;
+			float directionRange_selected = equippedInfo.mDirectionRange/ClientTableDataManager.Instance.m_TableGameProperty.EquipDirectionRangeMax;
 			// The plain bars start at the equipped values; a weaker stat below lowers its own.
 			mNormal_MoveSpeed.value = speed_selected;
 			mNormal_RotateSpeed.value = rotateSpeed_selected;
@@ -357,7 +357,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 					// the plain bar is drawn on it at the lower value, so the difference reads as
 					// red.
 					mDec_MoveSpeed.gameObject.SetActive (true);
-					mDec_MoveSpeed.value = mEquipInfo1.mSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.SpeedMax;
+					mDec_MoveSpeed.value = equippedInfo.mSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.SpeedMax;
 					mNormal_MoveSpeed.gameObject.SetActive (true);
 					mNormal_MoveSpeed.value = speed_final;
 				}
@@ -373,7 +373,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 				else
 				{
 					mDec_RotateSpeed.gameObject.SetActive (true);
-					mDec_RotateSpeed.value = mEquipInfo1.mRollSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.RollSpeedMax;
+					mDec_RotateSpeed.value = equippedInfo.mRollSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.RollSpeedMax;
 					mNormal_RotateSpeed.gameObject.SetActive (true);
 					mNormal_RotateSpeed.value = rotateSpeed_final;
 				}
@@ -391,20 +391,20 @@ public class Screen_equip_ui_handler : MonoBehaviour
 					mNormal_Balance.gameObject.gameObject.SetActive (true);
 					mNormal_Balance.value = directionRange_final;
 					mDec_Balance.gameObject.SetActive (true);
-					mDec_Balance.value = mEquipInfo1.mDirectionRange/ClientTableDataManager.Instance.m_TableGameProperty.EquipDirectionRangeMax;
+					mDec_Balance.value = equippedInfo.mDirectionRange/ClientTableDataManager.Instance.m_TableGameProperty.EquipDirectionRangeMax;
 				}
 			}
 		}
 		else
 		{
 			mNormal_Balance.gameObject.gameObject.SetActive (true);
-			mNormal_Balance.value = mEquipInfo1.mDirectionRange/ClientTableDataManager.Instance.m_TableGameProperty.EquipDirectionRangeMax;
+			mNormal_Balance.value = equippedInfo.mDirectionRange/ClientTableDataManager.Instance.m_TableGameProperty.EquipDirectionRangeMax;
 
 			mNormal_MoveSpeed.gameObject.SetActive (true);
-			mNormal_MoveSpeed.value = mEquipInfo1.mSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.SpeedMax;
+			mNormal_MoveSpeed.value = equippedInfo.mSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.SpeedMax;
 
 			mNormal_RotateSpeed.gameObject.SetActive (true);
-			mNormal_RotateSpeed.value = mEquipInfo1.mRollSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.RollSpeedMax;
+			mNormal_RotateSpeed.value = equippedInfo.mRollSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.RollSpeedMax;
 		}
 	}///< Updates the data
 
