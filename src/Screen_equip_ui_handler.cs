@@ -537,22 +537,22 @@ public class Screen_equip_ui_handler : MonoBehaviour
 		if (CacheData.Instance.PlayerInfo.mCoinValue >= mEquipInfo.mUnlockCoin) 
 		{
 			//购买
-			MessageboxInfo mProcessTitle=new MessageboxInfo();
-			mProcessTitle.mId = mEquipInfo.mUnlockCoin.ToString();
-			mProcessTitle.mInfo = StringFormatter.Format(TextManager.GetInstance().GetText(24),mEquipInfo.mUnlockCoin);
-			mProcessTitle.mType=eType.Equip;
-			mProcessTitle.mStyle=eStyle.YesNo;
-			mProcessTitle.mEvent = OnMessageYes;
-			MessageboxManager.instance.ShowMessagebox(mProcessTitle);
+			MessageboxInfo info=new MessageboxInfo();
+			info.mId = mEquipInfo.mUnlockCoin.ToString();
+			info.mInfo = StringFormatter.Format(TextManager.GetInstance().GetText(24),mEquipInfo.mUnlockCoin);
+			info.mType=eType.Equip;
+			info.mStyle=eStyle.YesNo;
+			info.mEvent = OnMessageYes;
+			MessageboxManager.instance.ShowMessagebox(info);
 		} 
 		else 
 		{
 			//提示不购买
-			MessageboxInfo mProcessTitle = new MessageboxInfo();
-			mProcessTitle.mInfo = TextManager.GetInstance().GetText(25);
-			mProcessTitle.mType=eType.Equip;
-			mProcessTitle.mStyle=eStyle.OK;
-			MessageboxManager.instance.ShowMessagebox(mProcessTitle);
+			MessageboxInfo info = new MessageboxInfo();
+			info.mInfo = TextManager.GetInstance().GetText(25);
+			info.mType=eType.Equip;
+			info.mStyle=eStyle.OK;
+			MessageboxManager.instance.ShowMessagebox(info);
 		}
 		SoundController.mSoundEffect.Play(SoundID.UI_MENU_SELECT_SUCCESS);
 	}///< Raises the click buy event
