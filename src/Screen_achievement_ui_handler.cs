@@ -104,7 +104,7 @@ public class Screen_achievement_ui_handler : MonoBehaviour,IObserver
                 {
                     mAchievementIDs.Add(key);
                 }
-                AchievementData temp;
+                AchievementData achievement;
 
                 TableAchievementlnfo.AchievementInfo achInfo = ClientTableDataManager.Instance.GetAchievement(key);
 
@@ -113,13 +113,13 @@ public class Screen_achievement_ui_handler : MonoBehaviour,IObserver
                 mAch[index].transform.Find("Arroeicon").gameObject.SetActive(false);
 
 
-                if (achData.TryGetValue(key, out temp))
+                if (achData.TryGetValue(key, out achievement))
                 {
-                    if (temp.mAchStatus <= 1)
+                    if (achievement.mAchStatus <= 1)
                     {
                         mAch[index].transform.Find("Completed").gameObject.SetActive(false);
                     }
-                    else if (temp.mAchStatus > 1)
+                    else if (achievement.mAchStatus > 1)
                     {
                         // Status 1 or below hides the tick, and status above 1 shows it.
                         Animator ac = mAch[index].transform.Find("Completed").GetComponent<Animator>();
