@@ -94,7 +94,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 		mText_Coin.text = CacheData.Instance.PlayerInfo.mCoinValue.ToString();
 
 		// The screen always opens on single boards, whatever type was shown last.
-		mCurrentEquipType = 1;
+		mCurrentEquipType = ClientTable.Eequipment.Skates;
 		mCurrentSingleEquip = GameDataManager.instance.CurrentSingleEquipId;
 		mCurrentDoubleEquip = GameDataManager.instance.CurrentDoubleEquipId;
 		// The table is checked again, since OnEnable can run before Awake has loaded it.
@@ -103,7 +103,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 			ClientTableDataManager.Instance.InitEquip();
 		}
 		//single
-		if(mCurrentEquipType == 1)
+		if(mCurrentEquipType == ClientTable.Eequipment.Skates)
 		{
 			mCurrentEquip = mCurrentSingleEquip;
 			mScrollRect.gameObject.SetActive(true);
@@ -226,7 +226,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 		// the current type.
 		Texture mSikiTyexture = ResourceManager.Instance.GetSkiTextureById(mCurrentEquip);
 
-		if (mCurrentEquipType == 1)
+		if (mCurrentEquipType == ClientTable.Eequipment.Skates)
 		{
 			mEquip.GetComponent<SkiAnima> ().mRenderer.material.mainTexture = mSikiTyexture;
 			mClickID_Single = mCurrentEquip;
@@ -252,8 +252,8 @@ public class Screen_equip_ui_handler : MonoBehaviour
 			}
 			mBtn_Buy.gameObject.SetActive(false);
 			// The select button stays hidden for the board already equipped in its own slot.
-			if(mEquipInfo.mEquipType == 1 && mCurrentEquip == GameDataManager.instance.CurrentSingleEquipId || 
-				mEquipInfo.mEquipType == 2 && mCurrentEquip == GameDataManager.instance.CurrentDoubleEquipId)
+			if(mEquipInfo.mEquipType == ClientTable.Eequipment.Skates && mCurrentEquip == GameDataManager.instance.CurrentSingleEquipId || 
+				mEquipInfo.mEquipType == ClientTable.Eequipment.SkateboardEquipment && mCurrentEquip == GameDataManager.instance.CurrentDoubleEquipId)
 			{
 				mBtn_Select.gameObject.SetActive(false);
 			}
@@ -269,8 +269,8 @@ public class Screen_equip_ui_handler : MonoBehaviour
 				CacheData.Instance.PlayerInfo.mUnlockEquipList[mEquipInfo.mEquipType].Contains(mEquipInfo.mEquipId))
 			{
 				mBtn_Buy.gameObject.SetActive(false);
-				if(mEquipInfo.mEquipType == 1 && mCurrentEquip == GameDataManager.instance.CurrentSingleEquipId || 
-					mEquipInfo.mEquipType == 2 && mCurrentEquip == GameDataManager.instance.CurrentDoubleEquipId)
+				if(mEquipInfo.mEquipType == ClientTable.Eequipment.Skates && mCurrentEquip == GameDataManager.instance.CurrentSingleEquipId || 
+					mEquipInfo.mEquipType == ClientTable.Eequipment.SkateboardEquipment && mCurrentEquip == GameDataManager.instance.CurrentDoubleEquipId)
 				{
 					mBtn_Select.gameObject.SetActive(false);
 				}
@@ -303,7 +303,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 	public void UpdateData(int id)
 	{
 		TableEquiplnfo.EquipInfo equippedInfo = null;
-		if(mCurrentEquipType == 1)
+		if(mCurrentEquipType == ClientTable.Eequipment.Skates)
 		{
 			equippedInfo = ClientTableDataManager.Instance.GetEquipInfo (GameDataManager.instance.CurrentSingleEquipId);
 		}
@@ -411,7 +411,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 	public void UpdateEquip(int id)
 	{
 		//记录最终选择的滑雪板ID
-		if(mCurrentEquipType == 1)
+		if(mCurrentEquipType == ClientTable.Eequipment.Skates)
 		{
 			// Only the slot of the current type is remembered, so switching types returns to the
 			// board last viewed in that type.
@@ -457,7 +457,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 		mSwitch.Play("Equipment_switch",0,0);
 
 		mCurrentEquip = mCurrentDoubleEquip;
-		mCurrentEquipType = 2;
+		mCurrentEquipType = ClientTable.Eequipment.SkateboardEquipment;
 
 		//更新
 		mScrollRect.gameObject.SetActive(false);
@@ -482,7 +482,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 		mSwitch.Play("Equipment_switch",0,0);
 
 		mCurrentEquip = mCurrentSingleEquip;
-		mCurrentEquipType = 1;
+		mCurrentEquipType = ClientTable.Eequipment.Skates;
 		//更新
 		mScrollRect_Robot.gameObject.SetActive(false);
 		mScrollRect.gameObject.SetActive(true);
@@ -514,7 +514,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 			}
 		}
 		//save select equip
-		if(mCurrentEquipType == 1)
+		if(mCurrentEquipType == ClientTable.Eequipment.Skates)
 		{
 			// Selecting writes the current board into the saved slot for its type; InitEquip then
 			// hides the select button, since that board is now equipped.

@@ -40,8 +40,8 @@ public class UI_Equip_Item : MonoBehaviour
         mRoot = root;
         mId = info.mEquipId;
 
-        int viewedId = info.mEquipType == 1 ? mRoot.ClickID_Single : mRoot.ClickID_Double;
-        int equippedId = info.mEquipType == 1 ? GameDataManager.instance.CurrentSingleEquipId : GameDataManager.instance.CurrentDoubleEquipId;
+        int viewedId = info.mEquipType == ClientTable.Eequipment.Skates ? mRoot.ClickID_Single : mRoot.ClickID_Double;
+        int equippedId = info.mEquipType == ClientTable.Eequipment.Skates ? GameDataManager.instance.CurrentSingleEquipId : GameDataManager.instance.CurrentDoubleEquipId;
         mSelect.gameObject.SetActive(mId == viewedId);
         mSelect_Text.gameObject.SetActive(mId == equippedId);
     }
