@@ -191,7 +191,7 @@ public class Screen_login_ui_handler : GvrKeyboardDelegateBase
 
         if (mPoint)
         {
-            mPoint.maxPointerDistance = 20f;
+            mPoint.maxPointerDistance = Constants.LASER_MAX_DIS;
             mPoint.defaultReticleDistance = Constants.LASER_DEFAULT_DIS;
         }
 
