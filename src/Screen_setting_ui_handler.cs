@@ -186,7 +186,7 @@ public class Screen_setting_ui_handler : MonoBehaviour
 		{
 			// Speed values are 1-based toggle positions: slow 1, middle 2, fast 3. BtnGraphic
 			// relies on this when it matches value i + 1.
-			GameSetting.instance.CameraSwitchSpeed = 1;
+			GameSetting.instance.CameraSwitchSpeed = (int)CameraSwitchSpeed.Slow;
 			SoundController.mSoundEffect.Play(SoundID.UI_MENU_SELECT_SUCCESS);
 			GameSetting.instance.SaveSettingInfo();
 		}
@@ -196,7 +196,7 @@ public class Screen_setting_ui_handler : MonoBehaviour
 	{
 		if(IsOn)
 		{
-			GameSetting.instance.CameraSwitchSpeed = 2;
+			GameSetting.instance.CameraSwitchSpeed = (int)CameraSwitchSpeed.Middle;
 			SoundController.mSoundEffect.Play(SoundID.UI_MENU_SELECT_SUCCESS);
 			GameSetting.instance.SaveSettingInfo();
 		}
@@ -206,7 +206,7 @@ public class Screen_setting_ui_handler : MonoBehaviour
 	{
 		if(IsOn)
 		{
-			GameSetting.instance.CameraSwitchSpeed = 3;
+			GameSetting.instance.CameraSwitchSpeed = (int)CameraSwitchSpeed.Fast;
 			SoundController.mSoundEffect.Play(SoundID.UI_MENU_SELECT_SUCCESS);
 			GameSetting.instance.SaveSettingInfo();
 		}
@@ -217,7 +217,7 @@ public class Screen_setting_ui_handler : MonoBehaviour
 	{
 		if(IsOn)
 		{
-			GameSetting.instance.GoggleSize = 1;
+			GameSetting.instance.GoggleSize = (int)GoggleSize.Small;
 			SoundController.mSoundEffect.Play(SoundID.UI_MENU_SELECT_SUCCESS);
 			GameSetting.instance.SaveSettingInfo();
 		}
@@ -227,7 +227,7 @@ public class Screen_setting_ui_handler : MonoBehaviour
 	{
 		if(IsOn)
 		{
-			GameSetting.instance.GoggleSize = 2;
+			GameSetting.instance.GoggleSize = (int)GoggleSize.Middle;
 			SoundController.mSoundEffect.Play(SoundID.UI_MENU_SELECT_SUCCESS);
 			GameSetting.instance.SaveSettingInfo();
 		}
@@ -237,7 +237,7 @@ public class Screen_setting_ui_handler : MonoBehaviour
 	{
 		if(IsOn)
 		{
-			GameSetting.instance.GoggleSize = 3;
+			GameSetting.instance.GoggleSize = (int)GoggleSize.Large;
 			SoundController.mSoundEffect.Play(SoundID.UI_MENU_SELECT_SUCCESS);
 			GameSetting.instance.SaveSettingInfo();
 		}
@@ -249,7 +249,7 @@ public class Screen_setting_ui_handler : MonoBehaviour
 		{
 			// Hidden is stored as 4, the fourth toggle, and BtnGraphic matches it as position 3 +
 			// 1.
-			GameSetting.instance.GoggleSize = 4;
+			GameSetting.instance.GoggleSize = (int)GoggleSize.Hidden;
 			SoundController.mSoundEffect.Play(SoundID.UI_MENU_SELECT_SUCCESS);
 			GameSetting.instance.SaveSettingInfo();
 		}
