@@ -177,24 +177,24 @@ public class Screen_achievement_ui_handler : MonoBehaviour,IObserver
         // Unlike the check above, this indexes the dictionary without a guard and throws if id is
         // missing. The mAchId groups decide which table values fill the description's
         // placeholders.
-        if (AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 3
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 10
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 9
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 13
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 14
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 18)
+        if (AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eSupperJumper
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eAirForce
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eSpinner
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eBalanceIsKey
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eFliper
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eSupperJumper2)
         {
             mAchDes.text = StringFormatter.Format(TextManager.GetInstance().GetText(achInfo.mAchDesc), achInfo.mValue1);
         }
-        else if (AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 5
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 8
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 15)
+        else if (AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eBestPerformance
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eNonStop
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eRailWalker)
         {
             mAchDes.text = StringFormatter.Format(TextManager.GetInstance().GetText(achInfo.mAchDesc), achInfo.mValue2);
         }
-        else if (AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 4
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 19
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 20
+        else if (AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eOnFire
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eOnFire2
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eEverything
             )
         {
             mAchDes.text = StringFormatter.Format(TextManager.GetInstance().GetText(achInfo.mAchDesc), achInfo.mValue1, achInfo.mValue2);
