@@ -104,7 +104,7 @@ public class Screen_achievement_ui_handler : MonoBehaviour,IObserver
                 {
                     mAchievementIDs.Add(key);
                 }
-                AchievementData temp;
+                AchievementData achievement;
 
                 TableAchievementlnfo.AchievementInfo achInfo = ClientTableDataManager.Instance.GetAchievement(key);
 
@@ -113,13 +113,13 @@ public class Screen_achievement_ui_handler : MonoBehaviour,IObserver
                 mAch[index].transform.Find("Arroeicon").gameObject.SetActive(false);
 
 
-                if (achData.TryGetValue(key, out temp))
+                if (achData.TryGetValue(key, out achievement))
                 {
-                    if (temp.mAchStatus <= 1)
+                    if (achievement.mAchStatus <= 1)
                     {
                         mAch[index].transform.Find("Completed").gameObject.SetActive(false);
                     }
-                    else if (temp.mAchStatus > 1)
+                    else if (achievement.mAchStatus > 1)
                     {
                         // Status 1 or below hides the tick, and status above 1 shows it.
                         Animator ac = mAch[index].transform.Find("Completed").GetComponent<Animator>();
@@ -177,24 +177,24 @@ public class Screen_achievement_ui_handler : MonoBehaviour,IObserver
         // Unlike the check above, this indexes the dictionary without a guard and throws if id is
         // missing. The mAchId groups decide which table values fill the description's
         // placeholders.
-        if (AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 3
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 10
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 9
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 13
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 14
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 18)
+        if (AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eSupperJumper
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eAirForce
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eSpinner
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eBalanceIsKey
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eFliper
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eSupperJumper2)
         {
             mAchDes.text = StringFormatter.Format(TextManager.GetInstance().GetText(achInfo.mAchDesc), achInfo.mValue1);
         }
-        else if (AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 5
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 8
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 15)
+        else if (AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eBestPerformance
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eNonStop
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eRailWalker)
         {
             mAchDes.text = StringFormatter.Format(TextManager.GetInstance().GetText(achInfo.mAchDesc), achInfo.mValue2);
         }
-        else if (AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 4
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 19
-            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == 20
+        else if (AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eOnFire
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eOnFire2
+            || AchievementManager.instance.GetCurrentMapAchievementData()[id].mAchId == (int)AchievementEnum.eEverything
             )
         {
             mAchDes.text = StringFormatter.Format(TextManager.GetInstance().GetText(achInfo.mAchDesc), achInfo.mValue1, achInfo.mValue2);

@@ -94,7 +94,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 		mText_Coin.text = CacheData.Instance.PlayerInfo.mCoinValue.ToString();
 
 		// The screen always opens on single boards, whatever type was shown last.
-		mCurrentEquipType = 1;
+		mCurrentEquipType = ClientTable.Eequipment.Skates;
 		mCurrentSingleEquip = GameDataManager.instance.CurrentSingleEquipId;
 		mCurrentDoubleEquip = GameDataManager.instance.CurrentDoubleEquipId;
 		// The table is checked again, since OnEnable can run before Awake has loaded it.
@@ -103,7 +103,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 			ClientTableDataManager.Instance.InitEquip();
 		}
 		//single
-		if(mCurrentEquipType == 1)
+		if(mCurrentEquipType == ClientTable.Eequipment.Skates)
 		{
 			mCurrentEquip = mCurrentSingleEquip;
 			mScrollRect.gameObject.SetActive(true);
@@ -226,7 +226,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 		// the current type.
 		Texture mSikiTyexture = ResourceManager.Instance.GetSkiTextureById(mCurrentEquip);
 
-		if (mCurrentEquipType == 1)
+		if (mCurrentEquipType == ClientTable.Eequipment.Skates)
 		{
 			mEquip.GetComponent<SkiAnima> ().mRenderer.material.mainTexture = mSikiTyexture;
 			mClickID_Single = mCurrentEquip;
@@ -252,8 +252,8 @@ public class Screen_equip_ui_handler : MonoBehaviour
 			}
 			mBtn_Buy.gameObject.SetActive(false);
 			// The select button stays hidden for the board already equipped in its own slot.
-			if(mEquipInfo.mEquipType == 1 && mCurrentEquip == GameDataManager.instance.CurrentSingleEquipId || 
-				mEquipInfo.mEquipType == 2 && mCurrentEquip == GameDataManager.instance.CurrentDoubleEquipId)
+			if(mEquipInfo.mEquipType == ClientTable.Eequipment.Skates && mCurrentEquip == GameDataManager.instance.CurrentSingleEquipId || 
+				mEquipInfo.mEquipType == ClientTable.Eequipment.SkateboardEquipment && mCurrentEquip == GameDataManager.instance.CurrentDoubleEquipId)
 			{
 				mBtn_Select.gameObject.SetActive(false);
 			}
@@ -269,8 +269,8 @@ public class Screen_equip_ui_handler : MonoBehaviour
 				CacheData.Instance.PlayerInfo.mUnlockEquipList[mEquipInfo.mEquipType].Contains(mEquipInfo.mEquipId))
 			{
 				mBtn_Buy.gameObject.SetActive(false);
-				if(mEquipInfo.mEquipType == 1 && mCurrentEquip == GameDataManager.instance.CurrentSingleEquipId || 
-					mEquipInfo.mEquipType == 2 && mCurrentEquip == GameDataManager.instance.CurrentDoubleEquipId)
+				if(mEquipInfo.mEquipType == ClientTable.Eequipment.Skates && mCurrentEquip == GameDataManager.instance.CurrentSingleEquipId || 
+					mEquipInfo.mEquipType == ClientTable.Eequipment.SkateboardEquipment && mCurrentEquip == GameDataManager.instance.CurrentDoubleEquipId)
 				{
 					mBtn_Select.gameObject.SetActive(false);
 				}
@@ -302,14 +302,14 @@ public class Screen_equip_ui_handler : MonoBehaviour
 	//根据滑雪板
 	public void UpdateData(int id)
 	{
-		TableEquiplnfo.EquipInfo mEquipInfo1 = null;
-		if(mCurrentEquipType == 1)
+		TableEquiplnfo.EquipInfo equippedInfo = null;
+		if(mCurrentEquipType == ClientTable.Eequipment.Skates)
 		{
-			mEquipInfo1 = ClientTableDataManager.Instance.GetEquipInfo (GameDataManager.instance.CurrentSingleEquipId);
+			equippedInfo = ClientTableDataManager.Instance.GetEquipInfo (GameDataManager.instance.CurrentSingleEquipId);
 		}
 		else
 		{
-			mEquipInfo1 = ClientTableDataManager.Instance.GetEquipInfo (GameDataManager.instance.CurrentDoubleEquipId);
+			equippedInfo = ClientTableDataManager.Instance.GetEquipInfo (GameDataManager.instance.CurrentDoubleEquipId);
 		}
 
 		mAdd_Balance.gameObject.SetActive (false);
@@ -333,10 +333,10 @@ public class Screen_equip_ui_handler : MonoBehaviour
 
 			// The reference board is the one equipped for the current type, looked up again here
 			// rather than taken from mCurrentEquip.
-			float speed_selected = mEquipInfo1.mSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.SpeedMax;
-			float jumpSpeed_selected = mEquipInfo1.mJumpSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.JumpSpeedMax;
-			float rotateSpeed_selected = mEquipInfo1.mRollSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.RollSpeedMax;
-			float directionRange_selected = mEquipInfo1.mDirectionRange/ClientTableDataManager.Instance.m_TableGameProperty.EquipDirectionRangeMax;
+			float speed_selected = equippedInfo.mSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.SpeedMax;
+			float jumpSpeed_selected = equippedInfo.mJumpSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.JumpSpeedMax;
+			float rotateSpeed_selected = equippedInfo.mRollSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.RollSpeedMax;
+			float directionRange_selected = equippedInfo.mDirectionRange/ClientTableDataManager.Instance.m_TableGameProperty.EquipDirectionRangeMax;
 			// The plain bars start at the equipped values; a weaker stat below lowers its own.
 			mNormal_MoveSpeed.value = speed_selected;
 			mNormal_RotateSpeed.value = rotateSpeed_selected;
@@ -357,7 +357,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 					// the plain bar is drawn on it at the lower value, so the difference reads as
 					// red.
 					mDec_MoveSpeed.gameObject.SetActive (true);
-					mDec_MoveSpeed.value = mEquipInfo1.mSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.SpeedMax;
+					mDec_MoveSpeed.value = equippedInfo.mSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.SpeedMax;
 					mNormal_MoveSpeed.gameObject.SetActive (true);
 					mNormal_MoveSpeed.value = speed_final;
 				}
@@ -373,7 +373,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 				else
 				{
 					mDec_RotateSpeed.gameObject.SetActive (true);
-					mDec_RotateSpeed.value = mEquipInfo1.mRollSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.RollSpeedMax;
+					mDec_RotateSpeed.value = equippedInfo.mRollSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.RollSpeedMax;
 					mNormal_RotateSpeed.gameObject.SetActive (true);
 					mNormal_RotateSpeed.value = rotateSpeed_final;
 				}
@@ -391,27 +391,27 @@ public class Screen_equip_ui_handler : MonoBehaviour
 					mNormal_Balance.gameObject.gameObject.SetActive (true);
 					mNormal_Balance.value = directionRange_final;
 					mDec_Balance.gameObject.SetActive (true);
-					mDec_Balance.value = mEquipInfo1.mDirectionRange/ClientTableDataManager.Instance.m_TableGameProperty.EquipDirectionRangeMax;
+					mDec_Balance.value = equippedInfo.mDirectionRange/ClientTableDataManager.Instance.m_TableGameProperty.EquipDirectionRangeMax;
 				}
 			}
 		}
 		else
 		{
 			mNormal_Balance.gameObject.gameObject.SetActive (true);
-			mNormal_Balance.value = mEquipInfo1.mDirectionRange/ClientTableDataManager.Instance.m_TableGameProperty.EquipDirectionRangeMax;
+			mNormal_Balance.value = equippedInfo.mDirectionRange/ClientTableDataManager.Instance.m_TableGameProperty.EquipDirectionRangeMax;
 
 			mNormal_MoveSpeed.gameObject.SetActive (true);
-			mNormal_MoveSpeed.value = mEquipInfo1.mSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.SpeedMax;
+			mNormal_MoveSpeed.value = equippedInfo.mSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.SpeedMax;
 
 			mNormal_RotateSpeed.gameObject.SetActive (true);
-			mNormal_RotateSpeed.value = mEquipInfo1.mRollSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.RollSpeedMax;
+			mNormal_RotateSpeed.value = equippedInfo.mRollSpeedPlus/ClientTableDataManager.Instance.m_TableGameProperty.RollSpeedMax;
 		}
 	}///< Updates the data
 
 	public void UpdateEquip(int id)
 	{
 		//记录最终选择的滑雪板ID
-		if(mCurrentEquipType == 1)
+		if(mCurrentEquipType == ClientTable.Eequipment.Skates)
 		{
 			// Only the slot of the current type is remembered, so switching types returns to the
 			// board last viewed in that type.
@@ -457,7 +457,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 		mSwitch.Play("Equipment_switch",0,0);
 
 		mCurrentEquip = mCurrentDoubleEquip;
-		mCurrentEquipType = 2;
+		mCurrentEquipType = ClientTable.Eequipment.SkateboardEquipment;
 
 		//更新
 		mScrollRect.gameObject.SetActive(false);
@@ -482,7 +482,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 		mSwitch.Play("Equipment_switch",0,0);
 
 		mCurrentEquip = mCurrentSingleEquip;
-		mCurrentEquipType = 1;
+		mCurrentEquipType = ClientTable.Eequipment.Skates;
 		//更新
 		mScrollRect_Robot.gameObject.SetActive(false);
 		mScrollRect.gameObject.SetActive(true);
@@ -514,7 +514,7 @@ public class Screen_equip_ui_handler : MonoBehaviour
 			}
 		}
 		//save select equip
-		if(mCurrentEquipType == 1)
+		if(mCurrentEquipType == ClientTable.Eequipment.Skates)
 		{
 			// Selecting writes the current board into the saved slot for its type; InitEquip then
 			// hides the select button, since that board is now equipped.
@@ -537,22 +537,22 @@ public class Screen_equip_ui_handler : MonoBehaviour
 		if (CacheData.Instance.PlayerInfo.mCoinValue >= mEquipInfo.mUnlockCoin) 
 		{
 			//购买
-			MessageboxInfo mProcessTitle=new MessageboxInfo();
-			mProcessTitle.mId = mEquipInfo.mUnlockCoin.ToString();
-			mProcessTitle.mInfo = StringFormatter.Format(TextManager.GetInstance().GetText(24),mEquipInfo.mUnlockCoin);
-			mProcessTitle.mType=eType.Equip;
-			mProcessTitle.mStyle=eStyle.YesNo;
-			mProcessTitle.mEvent = OnMessageYes;
-			MessageboxManager.instance.ShowMessagebox(mProcessTitle);
+			MessageboxInfo info=new MessageboxInfo();
+			info.mId = mEquipInfo.mUnlockCoin.ToString();
+			info.mInfo = StringFormatter.Format(TextManager.GetInstance().GetText(24),mEquipInfo.mUnlockCoin);
+			info.mType=eType.Equip;
+			info.mStyle=eStyle.YesNo;
+			info.mEvent = OnMessageYes;
+			MessageboxManager.instance.ShowMessagebox(info);
 		} 
 		else 
 		{
 			//提示不购买
-			MessageboxInfo mProcessTitle = new MessageboxInfo();
-			mProcessTitle.mInfo = TextManager.GetInstance().GetText(25);
-			mProcessTitle.mType=eType.Equip;
-			mProcessTitle.mStyle=eStyle.OK;
-			MessageboxManager.instance.ShowMessagebox(mProcessTitle);
+			MessageboxInfo info = new MessageboxInfo();
+			info.mInfo = TextManager.GetInstance().GetText(25);
+			info.mType=eType.Equip;
+			info.mStyle=eStyle.OK;
+			MessageboxManager.instance.ShowMessagebox(info);
 		}
 		SoundController.mSoundEffect.Play(SoundID.UI_MENU_SELECT_SUCCESS);
 	}///< Raises the click buy event
