@@ -115,26 +115,26 @@ public class Screen_skin_ui_handler : MonoBehaviour
 		mPlayer.transform.localPosition	= new Vector3(0.6f, 2.8f, 6.6f);
 		mPlayer.transform.localEulerAngles = new Vector3(0, 146, 0);
 		// Character 4 uses a smaller preview scale than the others.
-		if(playerId == 4)
+		if(playerId == (int)PlayerEnum.Panda)
 			mPlayer.transform.localScale = new Vector3 (3, 3, 3);
 		else
 			mPlayer.transform.localScale	= new Vector3 (3.5f, 3.5f, 3.5f);
 		Texture 	ski 		= ResourceManager.Instance.GetSkiTextureById(GameDataManager.instance.CurrentSingleEquipId);
 		Texture 	skin 		= ResourceManager.Instance.GetSkinTextureById(mCurrent_Id, mCurrent_Skinid);
 
-		if(mCurrent_Id == 2)
+		if(mCurrent_Id == (int)PlayerEnum.Bruno)
 		{
 			mPlayer.transform.Find("Huaban/Skiboard-boy").GetComponent<MeshRenderer>().material.mainTexture = ski;
 			mPlayer.transform.Find("boby/Bruno").GetComponent<SkinnedMeshRenderer>().material.mainTexture = skin;
 			SoundController.mSoundEffect.Play(SoundID.CHARACTER_02_SELECT);
 		}
-		else if(mCurrent_Id == 1)
+		else if(mCurrent_Id == (int)PlayerEnum.Cute_Girl)
 		{
 			mPlayer.transform.Find("Huaban/Skiboard-girl").GetComponent<MeshRenderer>().material.mainTexture = ski;
 			mPlayer.transform.Find("boby/Cute_girl").GetComponent<SkinnedMeshRenderer>().material.mainTexture = skin;
 			SoundController.mSoundEffect.Play(SoundID.CHARACTER_01_SELECT);
 		}
-		else if(mCurrent_Id == 3)
+		else if(mCurrent_Id == (int)PlayerEnum.Robot)
 		{
 			// Characters 3 and 4 take their board texture from the double equip id, and characters
 			// 1 and 2 from the single one.
@@ -144,7 +144,7 @@ public class Screen_skin_ui_handler : MonoBehaviour
 			mPlayer.transform.Find("boby/Robot").GetComponent<SkinnedMeshRenderer>().material.mainTexture = skin;
 			SoundController.mSoundEffect.Play(SoundID.CHARACTER_03_SELECT);
 		}
-		else if(mCurrent_Id == 4)
+		else if(mCurrent_Id == (int)PlayerEnum.Panda)
 		{
 			ski = ResourceManager.Instance.GetSkiTextureById(GameDataManager.instance.CurrentDoubleEquipId);
 			mPlayer.transform.Find("Huaban/snowboards_text_001").GetComponent<SkinnedMeshRenderer>().material.mainTexture = ski;

@@ -150,7 +150,7 @@ public class Screen_character_ui_handler: MonoBehaviour
 
         // Ids 1 to 4 each map to a fixed mesh path under "boby"; any other id gets no body texture
         // and no voice, but still gets the transform and board setup below.
-        if (mCurrent_Id == 2)// Bruno
+        if (mCurrent_Id == (int)PlayerEnum.Bruno)
         {
             // Bruno
             if(mPlayer.transform.Find("boby") != null)
@@ -168,7 +168,7 @@ public class Screen_character_ui_handler: MonoBehaviour
             // 播放声音
             StartCoroutine(mVoice = PlaySound());
 		}
-		else if (mCurrent_Id == 1)// Cute Girl
+		else if (mCurrent_Id == (int)PlayerEnum.Cute_Girl)
 		{
             // CuteGirl
             if (mPlayer.transform.Find("boby") != null)
@@ -186,7 +186,7 @@ public class Screen_character_ui_handler: MonoBehaviour
             // 播放声音
             StartCoroutine(mVoice = PlaySoundGirl());
 		}
-		else if (mCurrent_Id == 3)// Robot
+		else if (mCurrent_Id == (int)PlayerEnum.Robot)
 		{
             // Robot
             if (mPlayer.transform.Find("boby") != null)
@@ -204,7 +204,7 @@ public class Screen_character_ui_handler: MonoBehaviour
             // 播放声音
             StartCoroutine(mVoice = PlaySoundRobot());
 		}
-		else if (mCurrent_Id == 4)// Panda
+		else if (mCurrent_Id == (int)PlayerEnum.Panda)
 		{
             // Panda
             if (mPlayer.transform.Find("boby") != null)
@@ -225,7 +225,7 @@ public class Screen_character_ui_handler: MonoBehaviour
 
         // Character 1 is turned to 172 degrees instead of 180, and character 4 uses a smaller
         // scale (3 instead of 3.5), to frame each model.
-        if (mCurrent_Id == 1)
+        if (mCurrent_Id == (int)PlayerEnum.Cute_Girl)
         {
             mPlayer.transform.localEulerAngles = new Vector3(0, 172, 0);
         }
@@ -233,7 +233,7 @@ public class Screen_character_ui_handler: MonoBehaviour
         {
             mPlayer.transform.localEulerAngles = new Vector3(0, 180, 0);
         }
-        if (mCurrent_Id == 4)// Panda
+        if (mCurrent_Id == (int)PlayerEnum.Panda)
         {
             mPlayer.transform.localScale = new Vector3(3f, 3f, 3f);
         }
@@ -243,14 +243,14 @@ public class Screen_character_ui_handler: MonoBehaviour
         }
         // Characters 1 and 2 use the single-board equipment texture; all others use the
         // double-board one, applied to character-specific renderers.
-        if (mCurrent_Id == 1 || mCurrent_Id == 2)// Girl&&Boy
+        if (mCurrent_Id == (int)PlayerEnum.Cute_Girl || mCurrent_Id == (int)PlayerEnum.Bruno)
         {
             Texture ski = ResourceManager.Instance.GetSkiTextureById(GameDataManager.instance.CurrentSingleEquipId);
-            if (mCurrent_Id == 2)// Boy
+            if (mCurrent_Id == (int)PlayerEnum.Bruno)
             {
                 mPlayer.transform.Find("Huaban/Skiboard-boy").GetComponent<MeshRenderer>().material.mainTexture = ski;
             }
-            else if (mCurrent_Id == 1)// Girl
+            else if (mCurrent_Id == (int)PlayerEnum.Cute_Girl)
             {
                 mPlayer.transform.Find("Huaban/Skiboard-girl").GetComponent<MeshRenderer>().material.mainTexture = ski;
             }
@@ -258,12 +258,12 @@ public class Screen_character_ui_handler: MonoBehaviour
         else
         {
 		    Texture ski = ResourceManager.Instance.GetSkiTextureById(GameDataManager.instance.CurrentDoubleEquipId);
-		    if(mCurrent_Id == 3)// Robot
+		    if(mCurrent_Id == (int)PlayerEnum.Robot)
 		    {
                 mPlayer.transform.Find("Huaban/Robot01").GetComponent<SkinnedMeshRenderer>().material.mainTexture = ski;
                 mPlayer.transform.Find("Huaban/snowboards_001").GetComponent<SkinnedMeshRenderer>().material.mainTexture = ski;
 		    }
-		    if(mCurrent_Id == 4)// Panda
+		    if(mCurrent_Id == (int)PlayerEnum.Panda)
 		    {
                 mPlayer.transform.Find("Huaban/snowboards_text_001").GetComponent<SkinnedMeshRenderer>().material.mainTexture = ski;
                 mPlayer.transform.Find("Huaban/snowboards_text_002").GetComponent<SkinnedMeshRenderer>().material.mainTexture = ski;
@@ -538,7 +538,7 @@ public class Screen_character_ui_handler: MonoBehaviour
 
         if(mPlayerData == null)
             return;
-		if (mCurrent_Id == 1 && mCurrent_Skinid == 1) {
+		if (mCurrent_Id == (int)PlayerEnum.Cute_Girl && mCurrent_Skinid == 1) {
 			if(mPlayer.transform.Find("boby") != null)
 			{
 				mPlayer.transform.Find("boby").GetComponent<PlayerAnima_UI>().PlayIdle2();
