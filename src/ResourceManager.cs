@@ -23,22 +23,19 @@ public class ResourceManager
 		// A missing prefab makes obj null, and Instantiate then throws, with no null check like
 		// the texture getters have.
 		Object obj = 	Resources.Load("character/player/"+_objName, typeof(GameObject));
-		GameObject go = Object.Instantiate(obj) as GameObject;
-		return go;
+		return Object.Instantiate(obj) as GameObject;
 	}
 
 	public GameObject GetPlayerSkiByName(string _objName)
 	{
 		Object obj = Resources.Load("character/ski/"+_objName, typeof(GameObject));
-		GameObject go = Object.Instantiate(obj) as GameObject;
-		return go;
+		return Object.Instantiate(obj) as GameObject;
 	}
 
 	public GameObject GetUIInstanceByName(string _objName)
 	{
 		Object obj = 	Resources.Load("character/UI/"+_objName, typeof(GameObject));
-		GameObject go = Object.Instantiate(obj) as GameObject;
-		return go;
+		return Object.Instantiate(obj) as GameObject;
 	}
 
 	public Texture GetSkiTextureById(int mEquipId)
