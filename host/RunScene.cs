@@ -144,14 +144,14 @@ namespace Host
             c.Road(lip1, lip2, y1);
             c.Coin("GameScoremode", lip1 + 40f, y1); c.Coin("GameScoremode", lip1 + 45f, y1);
             c.Coin("GameSpeedmode", lip1 + 45f, y1);
-            c.Rail("Rail", lip1 + 60f, lip1 + 85f, y1, false, false);
+            c.Rail(GameObjTag.TAG_RAIL, lip1 + 60f, lip1 + 85f, y1, false, false);
             c.Coin("GameScoremode", lip1 + 75f, y1 + RailHeight);
             c.Ramp(lip2, y1);
 
             // below the second ramp: the landing and the cliff rail over the edge
             c.Road(lip2, cliffEnd, y2);
             c.Coin("GameScoremode", lip2 + 65f, y2);
-            c.Rail("CliffRail", cliffEnd - 30f, cliffEnd, y2, true, m % 2 == 0);
+            c.Rail(GameObjTag.TAG_CLIFF_RAIL, cliffEnd - 30f, cliffEnd, y2, true, m % 2 == 0);
 
             // below the cliff: the end zone
             c.Road(cliffEnd, end, y3);
