@@ -1,4 +1,4 @@
-// Stand-in for the engine's Application, Screen and RenderSettings.
+// Stand-in for the engine's Application and RenderSettings.
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
