@@ -1,4 +1,4 @@
-// Stand-in for the engine's math types: Vector2, Vector3, Quaternion, Color, Color32, Mathf, Bounds.
+// Stand-in for the engine's math types: Vector2, Vector3, Quaternion, Color, Color32, Mathf.
 using System;
 
 namespace UnityEngine
